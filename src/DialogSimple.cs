@@ -1,0 +1,9 @@
+using SYVORIX.UIFrame;
+
+public class DialogSimple : AY_DialogView {
+    
+	public void OnCloseBtnClick()
+	{
+		
+	}
+}

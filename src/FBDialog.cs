@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using RalbeVex.Public;
+using AY_Localization = RalbeVex.Public.AY_Localization;
+using LanbeBex.Utility.UI;
+using SYVORIX.UIFrame;
+
+public class FBDialog : AY_DialogView
+{
+    private void OnBtnConnectFBClick()
+    {
+        viewManager.CloseCurrDialog(AY_EffectType.None);
+        FBHelper.ConnectFBAndDoStackedOperation();
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using ValnovoUI.UIFrame;
+using RalbeVex.Public;
+using AY_Localization = RalbeVex.Public.AY_Localization;
+using LanbeBex.Utility.UI;
+using SYVORIX.UIFrame;
+
+public class HelpDialog : AY_DialogView
+{
+    void OnBtnSendEmailConfigClick()
+    {
+        AY_WebView.ShowSupport();
+    }
+
+    void OnBtnStackClick()
+    {
+        AY_GTA.TrackeventTutorialView("iamstuck", "btn_stuckHelp");
+        AY_ViewManager.main.PopupDialogByDef("StackDialog");
+    }
+
+    void OnBtnHTPHelpClick()
+    {
+        AY_GTA.TrackeventTutorialView("howtoplay", "btn_HTPHelp");
+        AY_ViewManager.main.PopupDialogByDef("HowToPlayDialog");
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using ValnovoUI.UIFrame;
+using RalbeVex.Public;
+using AY_Localization = RalbeVex.Public.AY_Localization;
+using LanbeBex.Utility.UI;
+using SYVORIX;
+using SYVORIX.UIFrame;
+
+public class HowToPlayDialog : AY_DialogView
+{
+    [SerializeField]
+    private bool m_PreloadStreamAsset = false;
+
+    [SerializeField]
+    private Button m_PrevBtn;
+    [SerializeField]
+    private Button m_NextBtn;
+
+    private P_ScrollCenterOnItem scroller;
+
+    public override void OnLoad(object args)
+    {
+        base.OnLoad(args);
+
+        if (m_PrevBtn != null)
+        {
+            m_PrevBtn.gameObject.SetActive(false);
+            m_NextBtn.gameObject.SetActive(false);
+        }
+
+        if (m_PreloadStreamAsset)
+        {
+            StreamTextureLoader[] loaders = GetComponentsInChildren<StreamTextureLoader>(true);
+            foreach (var loader in loaders)
+            {
+                loader.Load();
+            }
+        }
+    }
+
+    private void UpdateArrowBtnEnabled()
+    {
+        if (scroller.GetCurrIndex() <= 0)
+        {
+            m_PrevBtn.interactable = false;
+            m_NextBtn.interactable = true;
+        }
+        else if (scroller.GetCurrIndex() >= scroller.GetItemCount() - 1)
+        {
+            m_PrevBtn.interactable = true;
+            m_NextBtn.interactable = false;
+        }
+    }
+
+    void OnArrowBtnClick(string t)
+    {
+        if (t == "prev")
+        {
+            scroller.DoChange(scroller.GetCurrIndex() - 1);
+        }
+        else if (t == "next")
+        {
+            scroller.DoChange(scroller.GetCurrIndex() + 1);
+        }
+        UpdateArrowBtnEnabled();
+    }
+}
