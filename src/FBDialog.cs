@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using RalbeVex.Public;
 using AY_Localization = RalbeVex.Public.AY_Localization;
-using LanbeBex.Utility.UI;
 using SYVORIX.UIFrame;
 
 public class FBDialog : AY_DialogView

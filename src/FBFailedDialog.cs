@@ -1,6 +1,5 @@
 using UnityEngine;
 using RalbeVex.Public;
-using LanbeBex.Utility.UI;
 using SYVORIX.UIFrame;
 
 public class FBFailedDialog : AY_DialogView

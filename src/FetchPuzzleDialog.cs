@@ -3,7 +3,6 @@ using System.Collections;
 using RalbeVex.Public;
 using AY_Localization = RalbeVex.Public.AY_Localization;
 using UnityEngine.UI;
-using ValnovoUI.UIFrame;
 using SYVORIX.UIFrame;
 
 public class FetchPuzzleDialog : AY_DialogView
@@ -36,7 +35,7 @@ public class FetchPuzzleDialog : AY_DialogView
 
     protected override void NormalClose()
     {
-        PuzzleIDInput.DeactivateInputField(withEvent: false);
+        PuzzleIDInput.DeactivateInputField(forced: false);
         base.NormalClose();
     }
 
@@ -46,7 +45,7 @@ public class FetchPuzzleDialog : AY_DialogView
         {
             if (pauseStatus)
             {
-                PuzzleIDInput.DeactivateInputField(withEvent: false);
+                PuzzleIDInput.DeactivateInputField(forced: false);
             }
             else
             {
@@ -72,7 +71,7 @@ public class FetchPuzzleDialog : AY_DialogView
             return;
         }
 
-        PuzzleIDInput.DeactivateInputField(withEvent: false);
+        PuzzleIDInput.DeactivateInputField(forced: false);
         GameUtils.WaitForFramesDo(1, () =>
         {
             FetchFailedBar.SetActive(false);

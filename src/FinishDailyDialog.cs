@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using ValnovoUI.UIFrame;
 using RalbeVex.Public;
 using ay = RalbeVex.Public.AY_Data;
 using AY_Localization = RalbeVex.Public.AY_Localization;
-using LanbeBex.Utility.UI;
 using SYVORIX.UIFrame;
 using SYVORIX;
 

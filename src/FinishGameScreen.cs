@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 using SYVORIX.UIFrame;
 
-using Debug = RalbeVex.Utils.AY_Debug;
 
 /// <summary>
 /// 游戏通关界面。

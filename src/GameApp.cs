@@ -4,13 +4,9 @@ using System;
 using RalbeVex.Public;
 using AY_Localization = RalbeVex.Public.AY_Localization;
 using SYVORIX.UIFrame;
-using ValnovoUI;
-using ValnovoUI.UIFrame;
 
-using Tools = RalbeVex.Public.Tools;
 using System.Collections.Generic;
 using System.Collections;
-using RalbeVex.Public.SeaLib.Extension.PDollarGestureRecognizer;
 using Random = UnityEngine.Random;
 
 public class GameApp : AY_BaseGameApp

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SYVORIX.UIFrame;
+using RalbeVex.Public;
 
 public class GameTitleWordful : ITitleUpdater {
     [SerializeField]
@@ -14,7 +15,7 @@ public class GameTitleWordful : ITitleUpdater {
 
 
     public override void UpdateDisplay() {
-        if (GameApp.Mode == GameMode.Level) {
+        if (GameApp.Mode == GameMode.Normal) {
             LevelMgr levelMgr = GameApp.levelMgr;
             Player player = GameApp.player;
 

@@ -1,14 +1,11 @@
-using ValnovoUI.UIFrame;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
 using RalbeVex.Public;
 using Linq = System.Linq.Enumerable;
 using AY_Localization = RalbeVex.Public.AY_Localization;
-using LanbeBex.Utility.UI;
 using SYVORIX.UIFrame;
 using UnityEngine.UI;
-using RalbeVex.Model;
 
 public class InviteDialog : AY_DialogView
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using System;
 
-public enum P_EventType { OnClick, OnDown, OnEnter, OnExit, OnUp }
 
 public class P_BasicEventTrigger : MonoBehaviour,
 IPointerClickHandler, IPointerDownHandler, IPointerEnterHandler, IPointerExitHandler, IPointerUpHandler {

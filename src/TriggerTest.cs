@@ -10,8 +10,8 @@ public class TriggerTest : MonoBehaviour
 	
 	void Start()
 	{
-		EventTriggerUtils.AddListener(gameObject, EventTriggerType.PointerClick, OnClick);
-		EventTriggerUtils.AddListener(gameObject, EventTriggerType.PointerUp, OnClickUp);
+		EventTriggerUtil.AddListener(gameObject, EventTriggerType.PointerClick, OnClick);
+		EventTriggerUtil.AddListener(gameObject, EventTriggerType.PointerUp, OnClickUp);
 	}
 
 	private void OnClickUp(BaseEventData arg0)

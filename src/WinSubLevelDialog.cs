@@ -4,7 +4,6 @@ using System;
 using UnityEngine.UI;
 using SYVORIX.UIFrame;
 
-using Debug = RalbeVex.Utils.AY_Debug;
 using RalbeVex.Utils;
 using RalbeVex.Public;
 

@@ -1,6 +1,5 @@
 using System; using UnityEngine;
 using System.Collections; using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Events;
 

@@ -1,0 +1,4 @@
+/// <summary>
+/// The tween engine under the studio's second name; GetComponent&lt;EvneRa&gt;() finds every tween.
+/// </summary>
+public class AY_Tween : EvneRa { }

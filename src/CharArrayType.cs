@@ -1,0 +1,8 @@
+/// <summary>
+/// Shape of the letter board.
+/// </summary>
+public enum CharArrayType
+{
+    Square,
+    Honeycomb
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kind of clue the level's words make.
+/// </summary>
+public enum ClueType
+{
+    None,
+    Theme,
+    Saying
+}

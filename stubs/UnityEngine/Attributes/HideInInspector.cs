@@ -1,0 +1,10 @@
+// Part of the stand-in for the Unity engine: the HideInInspector attribute, which hides a field in the inspector (no effect here).
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+}

@@ -1,0 +1,14 @@
+// Part of the stand-in for the Unity engine: the data of a pointer event (pressed and hovered object, position).
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData : BaseEventData
+    {
+        public GameObject pointerPress;
+        public GameObject pointerEnter;
+        public Vector2 position;
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+        }
+    }
+}

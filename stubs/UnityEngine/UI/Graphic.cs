@@ -1,0 +1,12 @@
+// Part of the stand-in for the Unity engine: the base of drawn UI elements (nothing is rendered).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+        public bool raycastTarget { get; set; } = true;
+        public RectTransform rectTransform => owner.rect;
+    }
+}

@@ -1,0 +1,10 @@
+// Part of the stand-in for the Unity engine: the base of row and column layouts (kept, nothing is laid out).
+namespace UnityEngine.UI
+{
+    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        public float spacing { get; set; }
+        public bool childForceExpandWidth { get; set; } = true;
+        public bool childForceExpandHeight { get; set; } = true;
+    }
+}

@@ -1,0 +1,11 @@
+// Part of the stand-in for the Unity engine: the base of layout groups (kept, nothing is laid out).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class LayoutGroup : UIBehaviour
+    {
+        public RectOffset padding { get; set; } = new RectOffset();
+        public TextAnchor childAlignment { get; set; }
+    }
+}
