@@ -1,4 +1,4 @@
-using System;
+using RalbeVex.Public;
 
 /// <summary>
 /// Game-side ads setup.
@@ -7,6 +7,6 @@ public static class ADHelper
 {
     public static void Init()
     {
-        throw new NotImplementedException();
+        AY_AdsUtils.Init();
     }
 }

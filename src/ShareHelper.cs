@@ -1,7 +1,9 @@
 using System;
+using RalbeVex.Public;
+using UnityEngine;
 
 /// <summary>
-/// Sharing to social platforms.
+/// Sharing to social platforms; the first share on each platform may earn a reward.
 /// </summary>
 public static class ShareHelper
 {
@@ -14,6 +16,25 @@ public static class ShareHelper
     // Callback gets (success, hasReward).
     public static void Share(Platform p, bool withReward, Action<bool, bool> callback)
     {
-        throw new NotImplementedException();
+        string text = AY_Localization.GetText("ShareText");
+        Action<bool> done = (bool success) =>
+        {
+            string key = p == Platform.Twitter ? "TwitterShare" : "FBShare";
+            bool hasReward = success && withReward && !AY_Data.GetBool("apprecorder", key);
+            if (hasReward)
+            {
+                AY_Data.SetBool("apprecorder", key, true);
+            }
+            callback(success, hasReward);
+        };
+        if (p == Platform.Twitter)
+        {
+            Application.OpenURL("https://twitter.com/intent/tweet?text=" + Uri.EscapeDataString(text));
+            done(true);
+        }
+        else
+        {
+            AY_Facebook.Share(text, done);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using RalbeVex.Public;
 using SYVORIX.UIFrame;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 // A fresh engine world over a fresh persistent data folder, for each test.
 public static class TestWorld
@@ -23,6 +24,21 @@ public static class TestWorld
         AY_ViewManager manager = new GameObject("UIRoot").AddComponent<AY_ViewManager>();
         manager.Init();
         return manager;
+    }
+
+    // What the boot scene holds: the event system, the view manager and the app, then a first frame.
+    public static GameApp Boot(string startScreen = "")
+    {
+        NewDataFolder();
+        GameApp.player = new Player();
+        GameApp.Mode = GameMode.Normal;
+        GameObject eventSystem = new GameObject("EventSystem");
+        eventSystem.AddComponent<EventSystem>();
+        eventSystem.AddComponent<AY_TouchModule>();
+        new GameObject("UIRoot").AddComponent<AY_ViewManager>().startScreen = startScreen;
+        GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+        Engine.Tick(1f / 30);
+        return app;
     }
 
     public static GameObject Find(string name)

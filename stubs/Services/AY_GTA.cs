@@ -1,5 +1,5 @@
 // Stand-in for the analytics SDK: prints each event.
-using System;
+using UnityEngine;
 
 namespace RalbeVex.Public
 {
@@ -7,37 +7,49 @@ namespace RalbeVex.Public
     {
         public static void TrackeventRateView()
         {
-            throw new NotImplementedException();
+            Print("RateView");
         }
 
         public static void TrackeventTutorialView(string tutorial, string from)
         {
-            throw new NotImplementedException();
+            Print("TutorialView", tutorial, from);
         }
 
         public static void TrackeventDailyLevelEnter(int state, string from)
         {
-            throw new NotImplementedException();
+            Print("DailyLevelEnter", state, from);
         }
 
         public static void TrackeventShopView()
         {
-            throw new NotImplementedException();
+            Print("ShopView");
         }
 
         public static void TrackeventShopClick(string button)
         {
-            throw new NotImplementedException();
+            Print("ShopClick", button);
         }
 
         public static void TrackeventLevelEnd(int result, int stage, int tryCount, int level)
         {
-            throw new NotImplementedException();
+            Print("LevelEnd", result, stage, tryCount, level);
         }
 
         public static void TrackeventStageUnlock(string stage, string state, string type)
         {
-            throw new NotImplementedException();
+            Print("StageUnlock", stage, state, type);
+        }
+
+        // Any other event, with one detail text.
+        public static void Trackevent(string name, string detail)
+        {
+            Print(name, detail);
+        }
+
+        // One line: "[GTA] name arg1 arg2 ...".
+        private static void Print(string name, params object[] args)
+        {
+            Debug.Log("[GTA] " + name + (args.Length > 0 ? " " + string.Join(" ", args) : string.Empty));
         }
     }
 }

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the Header attribute, an inspector header (kept, not shown).
+// Part of the stand-in for the Unity engine: the Header attribute (kept, not shown).
 using System;
 
 namespace UnityEngine

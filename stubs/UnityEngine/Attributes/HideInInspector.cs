@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the HideInInspector attribute, which hides a field in the inspector (no effect here).
+// Part of the stand-in for the Unity engine: the HideInInspector attribute (no effect here).
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the SerializeField attribute, which makes a non-public field serialized (prefab data, Instantiate).
+// Part of the stand-in for the Unity engine: the SerializeField attribute (serialize a non-public field).
 using System;
 
 namespace UnityEngine

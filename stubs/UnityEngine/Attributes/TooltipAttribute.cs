@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the Tooltip attribute, an inspector tooltip (kept, not shown).
+// Part of the stand-in for the Unity engine: the Tooltip attribute (kept, not shown).
 using System;
 
 namespace UnityEngine

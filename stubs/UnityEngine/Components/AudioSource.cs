@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: plays clips by printing "[Audio] play NAME" (not when muted).
+// Part of the stand-in for the Unity engine: plays clips by printing them to the log.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour

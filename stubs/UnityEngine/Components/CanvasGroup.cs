@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: alpha, interactable and input blocking for a UI subtree.
+// Part of the stand-in for the Unity engine: alpha, interaction and input blocking for a UI subtree.
 namespace UnityEngine
 {
     public class CanvasGroup : Behaviour

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the base of input modules (the host's pointer calls dispatch).
+// Part of the stand-in for the Unity engine: the base of input modules.
 namespace UnityEngine.EventSystems
 {
     public abstract class BaseInputModule : UIBehaviour

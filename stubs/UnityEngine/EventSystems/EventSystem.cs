@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the UI event system (the first one enabled) and the selection.
+// Part of the stand-in for the Unity engine: the UI event system and the selection.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : UIBehaviour

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a component calling its entries' callbacks on pointer events.
+// Part of the stand-in for the Unity engine: calls its entries' callbacks on pointer events.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -15,7 +15,7 @@ namespace UnityEngine.EventSystems
         [Serializable]
         public class Entry
         {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
         }
 

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the pointer events an EventTrigger entry can react to.
+// Part of the stand-in for the Unity engine: the events an EventTrigger entry reacts to.
 namespace UnityEngine.EventSystems
 {
     public enum EventTriggerType

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: sends the host's pointer events, as the EventSystem does.
+// Part of the stand-in for the Unity engine: delivers the host's pointer events as the EventSystem does.
 using System;
 
 namespace UnityEngine.EventSystems

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the data of a pointer event (pressed and hovered object, position).
+// Part of the stand-in for the Unity engine: the data of a pointer event.
 namespace UnityEngine.EventSystems
 {
     public class PointerEventData : BaseEventData

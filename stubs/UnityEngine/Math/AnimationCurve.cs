@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public Keyframe[] keys
         {
-            get => (Keyframe[])m_Keys.Clone();
+            get => (Keyframe[])(m_Keys ?? new Keyframe[0]).Clone();
             set => m_Keys = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToArray();
         }
 
@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public float Evaluate(float time)
         {
-            Keyframe[] k = m_Keys;
+            Keyframe[] k = keys; // a serializer-made curve may have none
             if (k.Length == 0)
             {
                 return 0f;

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: pointer (mouse button 0) and back-key state, set by the host.
+// Part of the stand-in for the Unity engine: pointer and back-key state, set by the host.
 namespace UnityEngine
 {
     public static class Input

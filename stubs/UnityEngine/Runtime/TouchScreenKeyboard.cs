@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the on-screen keyboard, typed into by the host (Engine.Type).
+// Part of the stand-in for the Unity engine: the on-screen keyboard the host types into.
 namespace UnityEngine
 {
     public class TouchScreenKeyboard

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a download, done at once; only file:// URLs work (no network).
+// Part of the stand-in for the Unity engine: a download; only file:// URLs work (no network).
 using System;
 using System.IO;
 using System.Text;

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a button invoking onClick when clicked while active and interactable.
+// Part of the stand-in for the Unity engine: a button that invokes onClick.
 using System;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the base of drawn UI elements (nothing is rendered).
+// Part of the stand-in for the Unity engine: the base of drawn UI elements (nothing is drawn).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

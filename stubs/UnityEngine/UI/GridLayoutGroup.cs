@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a grid layout group (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: a grid layout group (no layout done).
 namespace UnityEngine.UI
 {
     public class GridLayoutGroup : LayoutGroup

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a row layout group (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: a row layout group (no layout done).
 namespace UnityEngine.UI
 {
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the base of row and column layouts (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: the base of row and column layouts (no layout done).
 namespace UnityEngine.UI
 {
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: size hints for layout groups (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: size hints for layout groups (no layout done).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: the base of layout groups (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: the base of layout groups (no layout done).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a graphic that a mask could clip (no masking here).
+// Part of the stand-in for the Unity engine: a graphic a mask could clip (no masking).
 namespace UnityEngine.UI
 {
     public abstract class MaskableGraphic : Graphic

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a column layout group (kept, nothing is laid out).
+// Part of the stand-in for the Unity engine: a column layout group (no layout done).
 namespace UnityEngine.UI
 {
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup

@@ -1,0 +1,8 @@
+using DevelopEngine;
+
+/// <summary>
+/// The object that runs GameUtils' waits.
+/// </summary>
+public class CoroutineRunner : MonoSingleton<CoroutineRunner>
+{
+}
