@@ -1,11 +1,14 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
-/// One letter cell of the board.
+/// One letter cell of the board. Its pointer area (an AY_HitArea child) hands the pointer
+/// events to it; it raises them with its CharItem.
 /// </summary>
-public class CharButton : MonoBehaviour
+public class CharButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler
 {
     public enum State
     {
@@ -48,88 +51,152 @@ public class CharButton : MonoBehaviour
     public class TransitionParam
     {
         // Seconds of the press transition.
-        public float pressTime;
+        public float pressTime = 0.1f;
     }
 
     public ClickTrigger clickTrigger = new ClickTrigger();
     public HoverTrigger hoverTrigger = new HoverTrigger();
     public TransitionParam transition = new TransitionParam();
-
     // Object the enter/exit animations scale.
     public GameObject animArea;
 
-    // The cell's letter.
-    public CharItem data
-    {
-        get { throw new NotImplementedException(); }
-    }
+    [SerializeField]
+    private Image m_Background;
+    [SerializeField]
+    private Text m_Text;
 
-    public State currState
-    {
-        get { throw new NotImplementedException(); }
-    }
+    private CoreController.CharButtonStyle style;
+    private CanvasGroup group;
+
+    // The cell's letter.
+    public CharItem data { get; private set; }
+
+    public State currState { get; private set; }
 
     // State before the last change.
-    public State oldState
-    {
-        get { throw new NotImplementedException(); }
-    }
+    public State oldState { get; private set; }
 
     public float preferredWidth
     {
-        get { throw new NotImplementedException(); }
+        get { return (transform as RectTransform).sizeDelta.x; }
     }
 
     public float preferredHeight
     {
-        get { throw new NotImplementedException(); }
+        get { return (transform as RectTransform).sizeDelta.y; }
     }
 
     // Local position saved by MarkOrigPos.
-    public Vector3 origPos
-    {
-        get { throw new NotImplementedException(); }
-    }
+    public Vector3 origPos { get; private set; }
 
-    public bool interactable
+    public bool interactable { get; set; }
+
+    private CanvasGroup Group
     {
-        set { throw new NotImplementedException(); }
+        get
+        {
+            if (group == null)
+            {
+                group = gameObject.AddComponent<CanvasGroup>();
+            }
+            return group;
+        }
     }
 
     public void Init(CoreController owner, CharItem data, Vector2 cellSize, CoreController.CharButtonStyle style)
     {
-        throw new NotImplementedException();
+        this.data = data;
+        this.style = style;
+        (transform as RectTransform).sizeDelta = cellSize;
+        m_Text.fontSize = style.currSegment.fontSize;
+        interactable = true;
+        Reset();
+        UpdateCharDisplay();
     }
 
     public void SetCurrState(State s, bool useTransition = false)
     {
-        throw new NotImplementedException();
+        oldState = currState;
+        currState = s;
+        CoreController.CharBtnStyleSegment segment = style.currSegment;
+        switch (s)
+        {
+            case State.Pressed:
+                m_Background.sprite = segment.pressedSprite;
+                m_Text.color = style.pressedTextColor;
+                break;
+            case State.PressedAndSolving:
+                m_Background.sprite = segment.solutionSprite;
+                m_Text.color = style.pressedTextColor;
+                break;
+            case State.NormalAndSolving:
+                m_Background.sprite = segment.solutionSprite;
+                m_Text.color = style.textSlnColor;
+                break;
+            default:
+                m_Background.sprite = segment.sprite;
+                m_Text.color = style.textColor;
+                break;
+        }
     }
 
     public void PlayAnim(string name, float duration, AnimationCurve curve = null)
     {
-        throw new NotImplementedException();
+        object ease = curve != null ? (object)curve : EvneRa.EaseType.linear;
+        if (name == "enter" || name == "exit")
+        {
+            float to = name == "enter" ? 1f : 0f;
+            EvneRa.ScaleTo(animArea, EvneRa.Hash("x", to, "y", to, "time", duration, "easetype", ease));
+        }
+        else if (name == "fadeOut")
+        {
+            EvneRa.UGUIFadeTo(gameObject, EvneRa.Hash("alpha", 0f, "time", duration, "easetype", ease));
+        }
     }
 
     // Puts the cell in the first frame of an animation.
     public void PrepareAnim(string name)
     {
-        throw new NotImplementedException();
+        if (name == "enter")
+        {
+            animArea.transform.localScale = Vector3.zero;
+        }
     }
 
     public void MarkOrigPos()
     {
-        throw new NotImplementedException();
+        origPos = transform.localPosition;
     }
 
     public void Reset()
     {
-        throw new NotImplementedException();
+        animArea.transform.localScale = Vector3.one;
+        Group.alpha = 1f;
+        currState = State.Normal;
+        SetCurrState(State.Normal);
     }
 
-    // Shows the data's letter.
+    // Shows the data's letter; an empty cell shows nothing.
     public void UpdateCharDisplay()
     {
-        throw new NotImplementedException();
+        bool empty = data.IsNullChar();
+        animArea.SetActive(!empty);
+        m_Text.text = empty ? string.Empty : data.value.ToString();
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (interactable && !data.IsNullChar())
+        {
+            clickTrigger.onDown.Invoke(data);
+        }
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        if (interactable && !data.IsNullChar())
+        {
+            hoverTrigger.onEnter.Invoke(data);
+        }
     }
 }

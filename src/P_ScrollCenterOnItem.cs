@@ -1,24 +1,34 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// Scroll view that centres on one item at a time.
+/// Pages that show one at a time: its children, the current one active.
 /// </summary>
 public class P_ScrollCenterOnItem : MonoBehaviour
 {
+    private int currIndex;
+
+    void Start()
+    {
+        DoChange(currIndex);
+    }
+
     public int GetCurrIndex()
     {
-        throw new NotImplementedException();
+        return currIndex;
     }
 
     public int GetItemCount()
     {
-        throw new NotImplementedException();
+        return transform.childCount;
     }
 
-    // Scrolls to the item at index.
+    // Shows the page at index.
     public void DoChange(int index)
     {
-        throw new NotImplementedException();
+        currIndex = Mathf.Clamp(index, 0, GetItemCount() - 1);
+        for (int i = 0; i < GetItemCount(); i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(i == currIndex);
+        }
     }
 }

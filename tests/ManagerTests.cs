@@ -55,6 +55,29 @@ public class ManagerTests
     }
 
     [Fact]
+    public void EveryShippedLevelIsSolvableAsPlayed()
+    {
+        TestWorld.Boot();
+        LevelMgr levels = GameApp.levelMgr;
+        System.Collections.Generic.List<LevelInfo> all = levels.packs.SelectMany(p => p.levels).ToList();
+        for (int d = 1; d <= 5; d++)
+        {
+            all.Add(levels.GetDailyLevel(d));
+        }
+        foreach (LevelInfo level in all)
+        {
+            int n = level.mapSize;
+            char[,] map = new char[n, n];
+            for (int i = 0; i < n * n; i++)
+            {
+                map[i / n, i % n] = level.queue[i];
+            }
+            System.Collections.Generic.List<System.Collections.Generic.List<CharVector2>> result = null;
+            Assert.True(LevelFactory.GetSimpleLevelSolutionEntrance(ref result, level.words, map, n, level.arrayType), level.queue);
+        }
+    }
+
+    [Fact]
     public void DailyStateFollowsReachAndWinAndRewardsOnce()
     {
         TestWorld.Boot();
