@@ -181,6 +181,7 @@ public class CharButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandl
     {
         bool empty = data.IsNullChar();
         animArea.SetActive(!empty);
+        m_Background.enabled = !empty;
         m_Text.text = empty ? string.Empty : data.value.ToString();
     }
 

@@ -41,6 +41,13 @@ public static class TestWorld
         return app;
     }
 
+    // The player stand-in booted over a fresh data folder, as a user starts the game.
+    public static void BootPlayer()
+    {
+        NewDataFolder();
+        UnityPlayer.Boot();
+    }
+
     public static GameObject Find(string name)
     {
         GameObject go = Engine.Find(name);

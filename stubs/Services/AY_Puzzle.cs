@@ -17,7 +17,8 @@ namespace RalbeVex.Public
                 return;
             }
             JsonObject state = AY_ServerState.Load(State);
-            int number = state["next"] != null ? state["next"].GetValue<int>() : 1000;
+            // Numbers from 32^3 on: ids of at least 4 characters, as FetchPuzzleDialog asks.
+            int number = state["next"] != null ? state["next"].GetValue<int>() : 32768;
             string id = GameUtils.Base10To32(number);
             state["next"] = number + 1;
             JsonObject puzzles = state["puzzles"] as JsonObject ?? new JsonObject();

@@ -152,12 +152,17 @@ namespace SYVORIX.UIFrame
 
         public void GotoScreen(string name, object effect = null, object args = null)
         {
-            if (currScreen != null && currScreen.viewName == name && !currScreen.exiting)
-            {
-                return;
-            }
             // The new screen is current before the dialogs close, so their onClose sees it.
             AY_DialogView[] open = dialogs.ToArray();
+            if (currScreen != null && currScreen.viewName == name && !currScreen.exiting)
+            {
+                // Already there: only the dialogs above it close.
+                for (int i = open.Length - 1; i >= 0; i--)
+                {
+                    Close(open[i], AY_EffectType.None);
+                }
+                return;
+            }
             AY_View old = currScreen;
             currScreen = Open(name, 0, args, effect);
             for (int i = open.Length - 1; i >= 0; i--)

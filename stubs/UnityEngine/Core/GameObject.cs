@@ -82,7 +82,8 @@ namespace UnityEngine
             results.AddRange(components.OfType<T>());
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        // As in Unity, the object itself is searched even when inactive.
+        public T GetComponentInChildren<T>(bool includeInactive = false) => components.OfType<T>().Concat(GetComponentsInChildren<T>(includeInactive)).FirstOrDefault();
 
         // Self first, then depth-first in child order; inactive objects skipped unless asked.
         public T[] GetComponentsInChildren<T>(bool includeInactive) => includeInactive || activeInHierarchy
