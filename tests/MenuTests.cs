@@ -160,7 +160,7 @@ public class MenuTests
         string id = Regex.Match(TextOf("Result"), "id is (\\w+)").Groups[1].Value;
         Assert.NotEqual(string.Empty, id);
 
-        Do("tap BtnBack", "tap BtnFetchPuzzle", "type PuzzleID " + id, "tap BtnFetchPuzzle");
+        Do("tap BtnBack", "tap BtnFetchPuzzle", "wait 1", "type PuzzleID " + id, "tap BtnFetchPuzzle", "wait 1");
         Assert.Equal("PlayGroundScreen", Screen);
         Assert.Equal(GameMode.Fetched, GameApp.Mode);
         string[] words = (string[])player.fetchedPuzzle.words.Clone();
@@ -227,7 +227,7 @@ public class MenuTests
         Do("tap BtnPlay", "tap BtnBack");
         Assert.Equal("NotificationRequestDialog", Top);
         int hints = HintMgr.count;
-        Do("tap BtnEnter");
+        Do("tap BtnEnter", "wait 1");
         Assert.True(AY_Notification.IsRegisteredLocal());
         Assert.Equal(hints + ParamsUtils.GetDefault<int>("nt_gift_hint"), HintMgr.count);
 
