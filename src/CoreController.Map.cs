@@ -3,53 +3,25 @@ using UnityEngine;
 public partial class CoreController
 {
     /// <summary>
-    /// Finds the part of the board that holds letters.
-    /// map[x, y] is row x, column y.
-    /// realMapSize = (occupied columns, occupied rows);
-    /// mapOffset = (first occupied column, first occupied row).
+    /// Finds the block of the board that holds letters (map[x, y] is row x, column y):
+    /// realMapSize = (occupied columns, occupied rows), mapOffset = (first occupied column, first occupied row).
     /// </summary>
     private void CalcRealMapSize(char[,] map, out Vector2 realMapSize, out Vector2 mapOffset)
     {
-        int rows = map.GetLength(0);
-        int columns = map.GetLength(1);
-
-        int columnCount = 0;
-        int firstColumn = -1;
-        for (int y = 0; y < columns; y++)
+        bool[] rows = new bool[map.GetLength(0)];
+        bool[] columns = new bool[map.GetLength(1)];
+        for (int x = 0; x < rows.Length; x++)
         {
-            for (int x = 0; x < rows; x++)
+            for (int y = 0; y < columns.Length; y++)
             {
                 if (map[x, y] != LevelInfo.NULL_CHAR)
                 {
-                    columnCount++;
-                    if (firstColumn < 0)
-                    {
-                        firstColumn = y;
-                    }
-                    break;
+                    rows[x] = true;
+                    columns[y] = true;
                 }
             }
         }
-
-        int rowCount = 0;
-        int firstRow = -1;
-        for (int x = 0; x < rows; x++)
-        {
-            for (int y = 0; y < columns; y++)
-            {
-                if (map[x, y] != LevelInfo.NULL_CHAR)
-                {
-                    rowCount++;
-                    if (firstRow < 0)
-                    {
-                        firstRow = x;
-                    }
-                    break;
-                }
-            }
-        }
-
-        realMapSize = new Vector2(columnCount, rowCount);
-        mapOffset = new Vector2(Mathf.Max(firstColumn, 0), Mathf.Max(firstRow, 0));
+        realMapSize = new Vector2(System.Array.FindAll(columns, used => used).Length, System.Array.FindAll(rows, used => used).Length);
+        mapOffset = new Vector2(Mathf.Max(0, System.Array.IndexOf(columns, true)), Mathf.Max(0, System.Array.IndexOf(rows, true)));
     }
 }
