@@ -6,8 +6,6 @@ namespace RalbeVex.Public
 {
     public static class AY_AdsUtils
     {
-        private const string State = "ads";
-
         public static void Init()
         {
             Debug.Log("[Ads] stand-in started: no ads are filled");
@@ -24,19 +22,11 @@ namespace RalbeVex.Public
             return 0f;
         }
 
-        // Callback gets 0 when the ad was watched: only once after WatchNextAd, else 1.
+        // No reward ad is filled: the callback gets 1, not watched.
         public static void ShowRewardAd(Action<int> callback)
         {
-            bool watched = false;
-            AY_ServerState.Update(State, s => watched = AY_ServerState.TakeFlag(s, "watchNext"));
-            Debug.Log(watched ? "[Ads] reward ad watched" : "[Ads] no reward ad filled");
-            callback?.Invoke(watched ? 0 : 1);
-        }
-
-        // For tests: the next reward ad counts as watched.
-        public static void WatchNextAd()
-        {
-            AY_ServerState.Update(State, s => s["watchNext"] = true);
+            Debug.Log("[Ads] no reward ad filled");
+            callback?.Invoke(1);
         }
     }
 }

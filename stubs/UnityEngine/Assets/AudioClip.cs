@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: a sound (a silent placeholder one second long).
+// Part of the stand-in for the Unity engine: a sound (a silent placeholder).
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -6,7 +6,5 @@ namespace UnityEngine
         internal AudioClip()
         {
         }
-
-        public float length => 1f;
     }
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddTimer(this, methodName, null, time, repeatRate);
         public void CancelInvoke() => Scheduler.CancelTimers(this, null);
         public void CancelInvoke(string methodName) => Scheduler.CancelTimers(this, methodName);
-        public bool IsInvoking(string methodName) => Scheduler.HasTimer(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         internal virtual string GetName() => objectName;
         internal virtual void SetName(string value) => objectName = value ?? "";
-        public int GetInstanceID() => instanceId;
 
         private static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
         public static implicit operator bool(Object exists) => Alive(exists);

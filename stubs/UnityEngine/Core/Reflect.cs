@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     internal static class Reflect
     {
-        // The messages the engine sends; OnApplicationFocus/Pause take a bool.
-        internal enum Msg { Awake, Start, Update, LateUpdate, FixedUpdate, OnGUI, OnEnable, OnDisable, OnDestroy, OnApplicationFocus, OnApplicationPause, OnApplicationQuit }
+        // The messages the engine sends; none takes a parameter.
+        internal enum Msg { Awake, Start, Update, LateUpdate, FixedUpdate, OnGUI, OnEnable, OnDisable, OnDestroy }
 
         // Returned by CallByName when no method matched.
         internal static readonly object Missing = new object();
@@ -25,11 +25,10 @@ namespace UnityEngine
             {
                 found = Enum.GetValues(typeof(Msg)).Cast<Msg>().Select(m =>
                 {
-                    Type[] ps = m == Msg.OnApplicationFocus || m == Msg.OnApplicationPause ? new[] { typeof(bool) } : Type.EmptyTypes;
                     MethodInfo mi = null;
                     for (Type t = type; t != typeof(MonoBehaviour) && mi == null; t = t.BaseType)
                     {
-                        mi = t.GetMethod(m.ToString(), Declared, null, ps, null);
+                        mi = t.GetMethod(m.ToString(), Declared, null, Type.EmptyTypes, null);
                     }
                     return mi;
                 }).ToArray();
@@ -41,10 +40,10 @@ namespace UnityEngine
         internal static bool Has(MonoBehaviour mb, Msg msg) => Message(mb.GetType(), msg) != null;
 
         // Sends a message if the script has it; returns what it returned.
-        internal static object Send(MonoBehaviour mb, Msg msg, object arg)
+        internal static object Send(MonoBehaviour mb, Msg msg)
         {
             MethodInfo m = Message(mb.GetType(), msg);
-            return m == null ? null : Call(mb, m, m.GetParameters().Length == 0 ? null : new[] { arg });
+            return m == null ? null : Call(mb, m, null);
         }
 
         // Calls, logging an exception the way the engine does instead of throwing it.

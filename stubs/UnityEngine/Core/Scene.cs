@@ -51,13 +51,13 @@ namespace UnityEngine
             if (!dying && !mb.awoken && !mb.destroyed && mb.owner.live && mb.owner.activeInHierarchy)
             {
                 mb.awoken = true;
-                Reflect.Send(mb, Reflect.Msg.Awake, null);
+                Reflect.Send(mb, Reflect.Msg.Awake);
             }
             bool on = !dying && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled;
             if (on != mb.enableSent)
             {
                 mb.enableSent = on;
-                Reflect.Send(mb, on ? Reflect.Msg.OnEnable : Reflect.Msg.OnDisable, null);
+                Reflect.Send(mb, on ? Reflect.Msg.OnEnable : Reflect.Msg.OnDisable);
             }
         }
 
@@ -145,7 +145,7 @@ namespace UnityEngine
         {
             if (mb.awoken && !mb.destroyed)
             {
-                Reflect.Send(mb, Reflect.Msg.OnDestroy, null);
+                Reflect.Send(mb, Reflect.Msg.OnDestroy);
             }
         }
 

@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
             set => s_Current = value;
         }
 
-        public GameObject currentSelectedGameObject => selected == null ? null : selected;
 
         public void SetSelectedGameObject(GameObject selected) => this.selected = selected;
 

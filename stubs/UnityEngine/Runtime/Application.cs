@@ -25,7 +25,5 @@ namespace UnityEngine
         // No browser here: prints "[OpenURL] url".
         public static void OpenURL(string url) => Engine.Write("[OpenURL] " + url);
 
-        // Sends OnApplicationQuit to every active script.
-        public static void Quit() => Engine.Send(Reflect.Msg.OnApplicationQuit, false);
     }
 }

@@ -80,7 +80,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Scene.behaviours.FindAll(b => !b.started && Ready(b)))
             {
                 mb.started = true;
-                if (Reflect.Send(mb, Reflect.Msg.Start, null) is IEnumerator routine)
+                if (Reflect.Send(mb, Reflect.Msg.Start) is IEnumerator routine)
                 {
                     mb.StartCoroutine(routine);
                 }
@@ -105,13 +105,13 @@ namespace UnityEngine
         private static bool Ready(MonoBehaviour mb) => !mb.destroyed && mb.isActiveAndEnabled;
 
         // Sends a message to the active scripts (only started ones when asked), over a snapshot.
-        internal static void Send(Reflect.Msg msg, bool startedOnly, object arg = null)
+        internal static void Send(Reflect.Msg msg, bool startedOnly)
         {
             foreach (MonoBehaviour mb in Scene.behaviours.FindAll(b => Reflect.Has(b, msg)))
             {
                 if ((mb.started || !startedOnly) && Ready(mb))
                 {
-                    Reflect.Send(mb, msg, arg);
+                    Reflect.Send(mb, msg);
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace UnityEngine
         // Pointer events go out at once; Input sees the press or release during the next Tick.
         public static void PointerDown(GameObject go)
         {
-            Input.held = Input.pendingDown = true;
+            Input.held = true;
             PointerDispatch.Down(go);
         }
 

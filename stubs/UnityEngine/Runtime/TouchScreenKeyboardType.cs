@@ -4,7 +4,6 @@ namespace UnityEngine
     public enum TouchScreenKeyboardType
     {
         Default,
-        ASCIICapable,
-        NumberPad
+        ASCIICapable
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public Type type { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
 
         // Sizes the rectangle to the sprite's texture, if there is one.
         public virtual void SetNativeSize()

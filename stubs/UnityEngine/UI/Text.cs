@@ -12,6 +12,5 @@ namespace UnityEngine.UI
         }
 
         public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
     }
 }
