@@ -14,6 +14,8 @@ public class CreatePuzzleScreen : AY_ScreenView
 {
     private const int WordMinLen = 2;
     private const int WordMaxLen = 10;
+    // The most letters in all: an 8x8 board, the largest that creation fills at once.
+    private const int LettersMax = 64;
     // Boards generated at one size before trying a bigger one.
     private const int TriesPerSize = 50;
 
@@ -51,6 +53,11 @@ public class CreatePuzzleScreen : AY_ScreenView
                 return;
             }
         }
+        if (string.Concat(words).Length > LettersMax)
+        {
+            m_ResultText.text = string.Format(AY_Localization.GetText("CreatePuzzleTooLong"), LettersMax);
+            return;
+        }
         AY_Puzzle.StorePuzzle(BuildLevel(words), (int result, string id) =>
         {
             m_ResultText.text = result == 0 ? string.Format(AY_Localization.GetText("CreatePuzzleDone"), id) : AY_Localization.GetText("CreatePuzzleFailed");
@@ -86,13 +93,19 @@ public class CreatePuzzleScreen : AY_ScreenView
         {
             JSONNode level = LevelFactory.GenerateMap(size, words);
             string queue = level["queue"].Value;
+            // The game solves in the order the level stores its words.
+            string[] stored = new string[words.Length];
+            for (int i = 0; i < stored.Length; i++)
+            {
+                stored[i] = level["words"][i].Value;
+            }
             char[,] map = new char[size, size];
             for (int i = 0; i < queue.Length; i++)
             {
                 map[i / size, i % size] = queue[i];
             }
             List<List<CharVector2>> solution = null;
-            if (LevelFactory.GetSimpleLevelSolutionEntrance(ref solution, words, map, size, CharArrayType.Honeycomb))
+            if (LevelFactory.GetSimpleLevelSolutionEntrance(ref solution, stored, map, size, CharArrayType.Honeycomb))
             {
                 return level.ToString();
             }

@@ -25,7 +25,7 @@ public class LeaderBoardDialog : AY_DialogView
 
         List<FBFriend> players = new List<FBFriend>(AY_Facebook.fbFriends.Values);
         FBFriend me = AY_Facebook.me;
-        // The server keeps Level-1; until it has ours, the local one.
+        // The server keeps Level-1; our own row shows the device's.
         me.property["Level"] = (GameApp.player.TopLevel - 1).ToString();
         players.Add(me);
         List<string> ids = players.ConvertAll(f => f.fbId);
@@ -39,7 +39,7 @@ public class LeaderBoardDialog : AY_DialogView
             JSONNode levels = string.IsNullOrEmpty(response) ? null : JSONNode.Parse(response)["response"];
             foreach (FBFriend player in players)
             {
-                if (levels != null && levels[player.fbId]["Level"] != null)
+                if (player != me && levels != null && levels[player.fbId]["Level"] != null)
                 {
                     player.property["Level"] = levels[player.fbId]["Level"].Value;
                 }

@@ -528,7 +528,7 @@ public class LevelFactory : MonoBehaviour {
 				wordPosList.Add(rootChar);
 
 				//get one sloution
-				if (FindSingleWord(map, size, words[i], wordPosList, 0, rootChar, CharArrayType.Square)) return false;
+				if (FindSingleWord(map, size, words[i], wordPosList, 0, rootChar, type)) return false;
 				
 
 				wordPosList.Remove(rootChar);
@@ -545,7 +545,7 @@ public class LevelFactory : MonoBehaviour {
 		int BeforeCharIndex, CharVector2 ParentPos, CharArrayType type = CharArrayType.Square) {
 
 		List<CharVector2> CharAroundFind = new List<CharVector2>();
-		GetCharAround(ref CharAroundFind, ref wordPosList, ParentPos, word[BeforeCharIndex + 1], map, size, CharArrayType.Square);
+		GetCharAround(ref CharAroundFind, ref wordPosList, ParentPos, word[BeforeCharIndex + 1], map, size, type);
 
 		if (CharAroundFind.Count == 0) return false;
 		while (CharAroundFind.Count > 0) {
@@ -554,7 +554,7 @@ public class LevelFactory : MonoBehaviour {
 			wordPosList.Add(target);
 
 			if (BeforeCharIndex == word.Length - 2) return true;
-			if (FindSingleWord(map, size, word, wordPosList, BeforeCharIndex + 1, target, CharArrayType.Square)) return true;
+			if (FindSingleWord(map, size, word, wordPosList, BeforeCharIndex + 1, target, type)) return true;
 
 			wordPosList.Remove(target);
 			CharAroundFind.Remove(target);

@@ -193,8 +193,6 @@ public class PlayGroundScreen : AY_ScreenView
     // Today's daily puzzle, as NewVersionDialog goes to it.
     private void GoDailyPuzzle()
     {
-        AY_GTA.TrackeventDailyLevelEnter(player.GetDailyLevelState(), "FinishDailyDialog");
-        player.SaveDailyTopReachedLevel();
         if (GameApp.levelMgr.IsEffectiveDailyLevel)
         {
             GameApp.Mode = GameMode.Daily;
@@ -214,6 +212,11 @@ public class PlayGroundScreen : AY_ScreenView
     private void OnBtnBackClick()
     {
         GoHome();
+    }
+
+    protected override void OnAndroidBackClick()
+    {
+        OnBtnBackClick();
     }
 
     private void OnBtnHintClick()

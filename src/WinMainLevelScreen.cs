@@ -26,4 +26,9 @@ public class WinMainLevelScreen : AY_ScreenView
         GameApp.Mode = GameMode.Normal;
         viewManager.GotoScreen("PlayGroundScreen", GetEffectParam("PlayGroundScreen", viewName, SCREEN_FORWARD));
     }
+
+    protected override void OnAndroidBackClick()
+    {
+        OnBtnContinueClick();
+    }
 }

@@ -49,15 +49,15 @@ public class EffectTests
 
         AY_ViewManager.main.PopupDialogByDef("SolutionDialog");
         RectTransform panel = TestWorld.Find("Panel").transform as RectTransform;
-        float height = panel.sizeDelta.y;
+        Vector2 size = panel.sizeDelta;
         Engine.Tick(1f / 30);
         Assert.Equal(1f, panel.sizeDelta.y, 1);
         Engine.Run(1.2f);
-        Assert.Equal(height, panel.sizeDelta.y, 1);
-        Assert.Equal(1f, panel.GetComponent<Image>().color.a, 2);
+        Assert.Equal(size, panel.sizeDelta);
+        Assert.Equal(1f, TestWorld.Find("Shadow").GetComponent<Image>().color.a, 2);
 
         AY_ViewManager.main.CloseCurrDialog();
         Engine.Run(0.2f);
-        Assert.True(panel.sizeDelta.y < height);
+        Assert.True(panel.sizeDelta.y < size.y);
     }
 }

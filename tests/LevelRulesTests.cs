@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using RalbeVex.Public;
+using UnityEngine.UI;
 using Xunit;
 
 // The level format and the board rules of LevelInfo and LevelFactory.
@@ -110,6 +113,34 @@ public class LevelRulesTests
     {
         Assert.False(LevelFactory.ifMapStuck(Map("AB-", "---", "---"), 3, new List<string> { "AB" }));
         Assert.True(LevelFactory.ifMapStuck(Map("A--", "---", "--B"), 3, new List<string> { "AB" }));
+
+        // On a honeycomb board the diagonal that a square board allows is no way out.
+        Assert.False(LevelFactory.ifMapStuck(Map("A-", "-B"), 2, new List<string> { "AB" }));
+        Assert.True(LevelFactory.ifMapStuck(Map("A-", "-B"), 2, new List<string> { "AB" }, CharArrayType.Honeycomb));
+    }
+
+    [Fact]
+    public void CreatedPuzzlesSolveInTheOrderTheyStoreTheirWords()
+    {
+        TestWorld.BootPlayer();
+        UnityPlayer.Execute("tap BtnCreatePuzzle");
+        for (int i = 0; i < 10; i++)
+        {
+            UnityPlayer.Execute("type Words hello world puzzle");
+            UnityPlayer.Execute("tap BtnCreate");
+            string id = Regex.Match(TestWorld.Find("Result").GetComponent<Text>().text, "id is (\\w+)").Groups[1].Value;
+            string json = null;
+            AY_Puzzle.FetchPuzzle(id, (int result, string level) => json = level);
+            var info = new LevelInfo(json);
+            var map = new char[info.mapSize, info.mapSize];
+            for (int c = 0; c < info.queue.Length; c++)
+            {
+                map[c / info.mapSize, c % info.mapSize] = info.queue[c];
+            }
+            var solution = new List<List<CharVector2>>();
+            Assert.True(LevelFactory.GetSimpleLevelSolutionEntrance(ref solution, info.words, map, info.mapSize, CharArrayType.Honeycomb));
+            Assert.Equal(4, info.mapSize);
+        }
     }
 
     [Fact]

@@ -241,11 +241,28 @@ public class MenuTests
     public void HelpDialogOpensHowToPlayAndStackDialogs()
     {
         TestWorld.BootPlayer();
-        Assert.Contains("HowToPlayDialog (dialog)\n  Page1 [image]\nHelpDialog (dialog)", Do("tap BtnHelp", "tap BtnHTPHelp"));
+        Assert.Contains("HowToPlayDialog (dialog)\n  Page1 [image] .. Page3 x3\nHelpDialog (dialog)", Do("tap BtnHelp", "tap BtnHTPHelp"));
         Do("back");
         Assert.Equal("HelpDialog", Top);
         Do("tap BtnStack");
         Assert.Equal("StackDialog", Top);
         NoErrors();
+    }
+
+    [Fact]
+    public void HelpPagesCentreThePageASwipeEndsOn()
+    {
+        TestWorld.BootPlayer();
+        Do("tap BtnHelp", "tap BtnStack");
+        P_ScrollCenterOnItem pages = TestWorld.Find("Pages").GetComponent<P_ScrollCenterOnItem>();
+        Do("swipe Page1 Page3");
+        Assert.Equal(2, pages.GetCurrIndex());
+        Assert.Equal(-TestWorld.Find("Page3").transform.localPosition.x, pages.transform.localPosition.x);
+        Do("tap Page3");
+        Assert.Equal(2, pages.GetCurrIndex());
+        Do("swipe Page3 Page2");
+        Assert.Equal(1, pages.GetCurrIndex());
+        Assert.Equal(-TestWorld.Find("Page2").transform.localPosition.x, pages.transform.localPosition.x);
+        Assert.True(TestWorld.Find("Page1").activeSelf);
     }
 }

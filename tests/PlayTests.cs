@@ -154,6 +154,8 @@ public class PlayTests
         PlayToEnd(Open(GameMode.Normal, 1, 4));
         Assert.Equal("WinMainLevelScreen", Top());
         Assert.Equal(hints + 3, HintMgr.count);
+        Engine.Run(1f);
+        Assert.Equal(1f, TestWorld.Find("Front").GetComponent<Image>().fillAmount, 2);
 
         Engine.Tap(TestWorld.Find("BtnContinue"));
         Engine.Run(2f);

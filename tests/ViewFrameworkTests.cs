@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using RalbeVex.Public;
 using SYVORIX.UIFrame;
@@ -43,6 +44,24 @@ public class ViewFrameworkTests
         Engine.Run(0.4f);
         Assert.Equal(1, detail);
         Assert.True(dialog == null);
+    }
+
+    [Fact]
+    public void AnEffectsClipTakesThePlaceOfTheViewsClipOfThatKeyOnly()
+    {
+        TestWorld.Boot("HomeScreen");
+        AY_ViewManager manager = AY_ViewManager.main;
+        Hashtable fromPlay = manager.GetCurrScreenOrDialog().GetEffectParam("HomeScreen", "PlayGroundScreen", AY_View.SCREEN_BACK);
+        manager.GotoScreen("WinMainLevelScreen", fromPlay, new Player.LevelWinInfo { IsNewLevel = true });
+        ViewRecorder recorder = TestWorld.Find("WinMainLevelScreen").AddComponent<ViewRecorder>();
+        Engine.Run(1f);
+        Assert.Equal(new[] { "Play enterFromPlay", "Play increase", "OnViewEnterEnd" }, recorder.calls);
+
+        // HomeScreen lists no clip: the effect's plays alone.
+        manager.GotoScreen("HomeScreen", fromPlay);
+        recorder = TestWorld.Find("HomeScreen").AddComponent<ViewRecorder>();
+        Engine.Run(1f);
+        Assert.Equal(new[] { "Play enterFromPlay", "OnViewEnterEnd" }, recorder.calls);
     }
 
     [Fact]

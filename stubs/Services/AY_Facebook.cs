@@ -92,10 +92,10 @@ namespace RalbeVex.Public
             callback?.Invoke(ok);
         }
 
-        // Posts to the user's feed; callback gets false when not connected or offline.
+        // Posts to the user's feed through the share dialog, which needs no sign-in; callback gets false when offline.
         public static void Share(string text, Action<bool> callback)
         {
-            bool ok = IsConnected() && AY_ServerState.Online();
+            bool ok = AY_ServerState.Online();
             if (ok)
             {
                 AY_ServerState.Update(State, s => AY_ServerState.List(s, "posts").Add(text));

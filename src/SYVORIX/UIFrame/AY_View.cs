@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -151,7 +152,9 @@ namespace SYVORIX.UIFrame
             Hashtable param = effect as Hashtable;
             if (param != null && param[key] is string && (string)param[key] != key)
             {
-                names = new string[] { (string)param[key] };
+                // The effect's clip takes the place of the view's clip of that key, or joins the list.
+                string clip = (string)param[key];
+                names = names.Contains(key) ? names.Select(n => n == key ? clip : n).ToArray() : names.Concat(new string[] { clip }).ToArray();
             }
             foreach (IAY_AnimClip clip in GetComponentsInChildren<IAY_AnimClip>(true))
             {

@@ -71,6 +71,7 @@ namespace SYVORIX.UIFrame
         private AY_View Open(string name, int layer, object args, object effect)
         {
             AY_View view;
+            TestInsTime.ViewName = name;
             if (cache.TryGetValue(name, out view))
             {
                 cache.Remove(name);
@@ -79,18 +80,25 @@ namespace SYVORIX.UIFrame
             }
             else
             {
+                // The steps' times are shown by TestInsTime.
+                TestInsTime.StartAddLoad = Time.realtimeSinceStartup;
                 GameObject prefab = Resources.Load<GameObject>("UI/" + name);
+                TestInsTime.EndAddLoad = Time.realtimeSinceStartup;
                 if (prefab == null)
                 {
                     Debug.LogError("No view prefab UI/" + name);
                     return null;
                 }
+                TestInsTime.StartAddInstatntiate = Time.realtimeSinceStartup;
                 GameObject go = (GameObject)Instantiate(prefab, layers[layer], false);
+                TestInsTime.EndAddInstatntiate = Time.realtimeSinceStartup;
                 go.name = name;
                 view = go.GetComponent<AY_View>();
                 view.viewName = name;
                 view.viewManager = this;
+                TestInsTime.OnInitBegin = Time.realtimeSinceStartup;
                 view.Init();
+                TestInsTime.OnInitEnd = Time.realtimeSinceStartup;
             }
             view.transform.SetAsLastSibling();
             view.exiting = false;
@@ -102,7 +110,9 @@ namespace SYVORIX.UIFrame
                 dialogs.Add(dialog);
             }
             view.OnLoad(args);
+            TestInsTime.StartOnEnterBegin = Time.realtimeSinceStartup;
             view.entering = view.StartCoroutine(view.Enter(effect));
+            TestInsTime.StartOnEnterExit = Time.realtimeSinceStartup;
             return view;
         }
 

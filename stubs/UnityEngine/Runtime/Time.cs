@@ -15,5 +15,9 @@ namespace UnityEngine
         public static float deltaTime => inFixedUpdate ? fixedDeltaTime : delta;
         public static float fixedDeltaTime => 0.02f;
         public static int frameCount => frame;
+
+        // Wall-clock seconds since the process started; it moves within a frame.
+        public static float realtimeSinceStartup => (float)(System.DateTime.Now - started).TotalSeconds;
+        private static readonly System.DateTime started = System.Diagnostics.Process.GetCurrentProcess().StartTime;
     }
 }
