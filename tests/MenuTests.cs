@@ -241,7 +241,7 @@ public class MenuTests
     public void HelpDialogOpensHowToPlayAndStackDialogs()
     {
         TestWorld.BootPlayer();
-        Assert.Contains("HowToPlayDialog (dialog)\n  Page1 [image] .. Page3 x3\nHelpDialog (dialog)", Do("tap BtnHelp", "tap BtnHTPHelp"));
+        Assert.Contains("HowToPlayDialog (dialog)\n  Page1 [image]\n  Page2 [image]\n  Page3 [image]\nHelpDialog (dialog)", Do("tap BtnHelp", "tap BtnHTPHelp"));
         Do("back");
         Assert.Equal("HelpDialog", Top);
         Do("tap BtnStack");
