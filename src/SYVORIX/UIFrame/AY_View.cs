@@ -153,8 +153,8 @@ namespace SYVORIX.UIFrame
             if (param != null && param[key] is string && (string)param[key] != key)
             {
                 // The effect's clip takes the place of the view's clip of that key, or joins the list.
-                string clip = (string)param[key];
-                names = names.Contains(key) ? names.Select(n => n == key ? clip : n).ToArray() : names.Concat(new string[] { clip }).ToArray();
+                string effectClip = (string)param[key];
+                names = names.Contains(key) ? names.Select(n => n == key ? effectClip : n).ToArray() : names.Concat(new string[] { effectClip }).ToArray();
             }
             foreach (IAY_AnimClip clip in GetComponentsInChildren<IAY_AnimClip>(true))
             {
