@@ -14,7 +14,7 @@ public class CreatePuzzleScreen : AY_ScreenView
 {
     private const int WordMinLen = 2;
     private const int WordMaxLen = 10;
-    // The most letters in all: an 8x8 board, the largest that creation fills at once.
+    // The most letters in all: an 8x8 board, the largest that creation fills reliably.
     private const int LettersMax = 64;
     // Boards generated at one size before trying a bigger one.
     private const int TriesPerSize = 50;

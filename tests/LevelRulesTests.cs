@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using RalbeVex.Public;
 using UnityEngine.UI;
@@ -132,11 +133,7 @@ public class LevelRulesTests
             string json = null;
             AY_Puzzle.FetchPuzzle(id, (int result, string level) => json = level);
             var info = new LevelInfo(json);
-            var map = new char[info.mapSize, info.mapSize];
-            for (int c = 0; c < info.queue.Length; c++)
-            {
-                map[c / info.mapSize, c % info.mapSize] = info.queue[c];
-            }
+            var map = Map(Enumerable.Range(0, info.mapSize).Select(row => info.queue.Substring(row * info.mapSize, info.mapSize)).ToArray());
             var solution = new List<List<CharVector2>>();
             Assert.True(LevelFactory.GetSimpleLevelSolutionEntrance(ref solution, info.words, map, info.mapSize, CharArrayType.Honeycomb));
             Assert.Equal(4, info.mapSize);
