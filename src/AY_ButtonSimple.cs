@@ -10,7 +10,7 @@ public class AY_ButtonSimple : Selectable
         if (state == SelectionState.Pressed)
         {
             AY_Tween.ScaleTo(gameObject,
-                AY_Tween.Hash("x", 0.7, "y", 0.7, "easytype", AY_Tween.EaseType.easeOutBack));
+                AY_Tween.Hash("x", 0.7, "y", 0.7, "easetype", AY_Tween.EaseType.easeOutBack));
             pressed = true;
         }
         else
@@ -18,7 +18,7 @@ public class AY_ButtonSimple : Selectable
             if (pressed)
             {
                 AY_Tween.ScaleTo(gameObject,
-                    AY_Tween.Hash("x", 1, "y", 1, "easytype", AY_Tween.EaseType.easeOutBack));
+                    AY_Tween.Hash("x", 1, "y", 1, "easetype", AY_Tween.EaseType.easeOutBack));
                 pressed = false;
             } 
         }

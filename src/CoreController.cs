@@ -125,6 +125,7 @@ public partial class CoreController : MonoBehaviour
     private LevelInfo _levelInfo;
     private LevelRecord _levelRecord;
     private int lastMapSize;
+    private CharBlockType charButtonsType, answerBoxesType; // the pools the cells on the board came from
 
     private List<CharVector2> pressedButtons = new List<CharVector2>();
     private List<CharButton> charButtons = new List<CharButton>();
@@ -771,7 +772,10 @@ public partial class CoreController : MonoBehaviour
     {
         OnFinishSwipe();
 
-        _levelTracker.playTime += Time.deltaTime;
+        if (timingFlag)
+        {
+            _levelTracker.playTime += Time.deltaTime;
+        }
     }
 
     private bool timingFlag = false;
@@ -861,8 +865,8 @@ public partial class CoreController : MonoBehaviour
         int wordIndex, charIndex;
         AnswerCharIndexOf(answerBox.data, out wordIndex, out charIndex);
         onLetterRevealed.Invoke(wordIndex, charIndex);
-        var curWord = _levelInfo.words[wordIndex];
-        if(charIndex >= (curWord.Length - 1))
+        var curWord = _levelInfo.charIndicesInOrig[wordIndex];
+        if(charIndex >= curWord[curWord.Length - 1])
         {
             onWordRevealed.Invoke(wordIndex);
         }
@@ -983,7 +987,7 @@ public partial class CoreController : MonoBehaviour
         List<int> unlitBoxIndices = new List<int>();
         GetUnrevealedAnswerIndices(out unlitBoxIndices);
 
-        AudioOnRightAnswer(unlitBoxIndices.Count);
+        AudioOnRightAnswer(activedAnswerItems.Count - unlitBoxIndices.Count, unlitBoxIndices.Count == 1);
 
         int unrevalIdx = GetUnrevealedAnswerIndex();
         // 标记为已显示
@@ -1160,16 +1164,17 @@ public partial class CoreController : MonoBehaviour
         var blockType = GetBlockType();
 
         // reuse the char buttons
-        if (mapSize != lastMapSize)
+        if (mapSize != lastMapSize || blockType != charButtonsType)
         {
             for (int i = 0; i < charButtons.Count; i++)
             {
                 charButtons[i].clickTrigger.onDown.RemoveListener(OnCharBtnClick);
                 charButtons[i].hoverTrigger.onEnter.RemoveListener(OnCharBtnPointerEnter);
 
-                m_CellPool.BackCharButton(charButtons[i], blockType);
+                m_CellPool.BackCharButton(charButtons[i], charButtonsType);
             }
             charButtons.Clear();
+            charButtonsType = blockType;
 
             // create the char buttons
             int count = mapSize * mapSize;
@@ -1461,7 +1466,7 @@ public partial class CoreController : MonoBehaviour
     {
         for (int i = 0; i < answerBoxes.Count; i++)
         {
-            m_CellPool.BackAnswerBox(answerBoxes[i], GetBlockType());
+            m_CellPool.BackAnswerBox(answerBoxes[i], answerBoxesType);
         }
 
         for (int i = 0; i < answerLines.Count; i++)
@@ -2127,6 +2132,7 @@ public partial class CoreController : MonoBehaviour
 
         answerBoxes.Clear();
         answerLines.Clear();
+        answerBoxesType = GetBlockType();
 
         GenerateAnswerBoxes();
         SetAnswerBoxesState();
@@ -2154,7 +2160,7 @@ public partial class CoreController : MonoBehaviour
         lastMapSize = mapSize;
 
         _levelInfo = levelInfo;
-        _levelRecord = levelRecord;
+        _levelRecord = levelRecord ?? new LevelRecord { hinted = new int[levelInfo.words.Length], revealed = new bool[levelInfo.words.Length] };
         _levelTracker = new LevelTracker();
 
         InitVars();
@@ -2366,7 +2372,7 @@ public partial class CoreController : MonoBehaviour
         if (slnAnimCoroutine != null)
         {
             StopCoroutine(slnAnimCoroutine);
-            simulateCoroutine = null;
+            slnAnimCoroutine = null;
             StopGuideHandAnim();
 
 			holdSolving = false;

@@ -19,6 +19,7 @@ public class FinishDailyDialog : AY_DialogView
     private Text m_PromptText;
     [SerializeField]
     private Text m_TimeText;
+    [SerializeField]
     private Text m_BonuesText;
     [SerializeField]
     private GameObject m_WatchAdButton;

@@ -50,6 +50,11 @@ public class HowToPlayDialog : AY_DialogView
             m_PrevBtn.interactable = true;
             m_NextBtn.interactable = false;
         }
+        else
+        {
+            m_PrevBtn.interactable = true;
+            m_NextBtn.interactable = true;
+        }
     }
 
     void OnArrowBtnClick(string t)

@@ -243,7 +243,7 @@ public class LevelFactory : MonoBehaviour {
 
 
 
-	public static bool GetSolution(char[,] map, int mapSize, List<string> words, List<CharVector2>[] solutionLists) {
+	public static bool GetSolution(char[,] map, int mapSize, List<string> words, out List<CharVector2>[] solutionLists) {
 
 		solutionLists = new List<CharVector2>[words.Count];
 		List<string> wordsRest = new List<string>();
@@ -253,6 +253,7 @@ public class LevelFactory : MonoBehaviour {
 			solutionLists[needFindCount] = new List<CharVector2>();
 
 			wordsRest.Add(words[needFindCount]);
+			needFindCount++;
 		}
 
 		bool stuck = false;
@@ -260,6 +261,9 @@ public class LevelFactory : MonoBehaviour {
 			if (stuck) {
 				return false;
 			}
+			List<List<CharVector2>> result = new List<List<CharVector2>>();
+			stuck = !GetSimpleLevelSolution(ref result, ref wordsRest, map, mapSize);
+			for (int i = 0; i < result.Count; i++) solutionLists[i].AddRange(result[i]);
 		}
 
 		return true;
@@ -474,6 +478,8 @@ public class LevelFactory : MonoBehaviour {
 	public void SetMap() {
 		words = new string[] { "KINDOM", "TIGER", "DRAGON", "PHALANX" };
 		string map1Command = "HPLKNTAAAOGINDGEXROI-RDMN";
+		mapSize = 5;
+		InitiateMap();
 		for (int i = 0; i < mapSize; i++) {
 			for (int j = 0; j < mapSize; j++) {
 				MapForGen[i, j] = map1Command[i * mapSize + j];

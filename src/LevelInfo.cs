@@ -165,6 +165,9 @@ public class LevelInfo {
                     }
                 }
             }
+            else {
+                return false;
+            }
         }
 
         // ==== trace

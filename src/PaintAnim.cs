@@ -46,6 +46,8 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
     {
         if (animName == "enter")
         {
+            upImag.ForEach(go => Destroy(go));
+            downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
             int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
@@ -90,6 +92,8 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
         }
         else if (animName == "exitToPlay")
         {
+            upImag.ForEach(go => Destroy(go));
+            downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
             int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
@@ -112,6 +116,8 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
         }
         else if (animName == "enterFromPlay")
         {
+            upImag.ForEach(go => Destroy(go));
+            downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
             int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;

@@ -606,7 +606,7 @@ public class Player
                         else
                         {
 							JSONNode jsn = JSONNode.Parse(JsnString);
-							remoteRecoder.Level = jsn["response"][AY_Facebook.me.fbId]["Level"].AsInt;
+							remoteRecoder.Level = jsn["response"][AY_Facebook.me.fbId]["Level"].AsInt + 1;
                             if (callback != null)
                                 callback(true);
                         }

@@ -46,6 +46,11 @@ public class StackDialog : AY_DialogView
             m_PrevBtn.interactable = true;
             m_NextBtn.interactable = false;
         }
+        else
+        {
+            m_PrevBtn.interactable = true;
+            m_NextBtn.interactable = true;
+        }
     }
 
     void OnArrowBtnClick(string t)

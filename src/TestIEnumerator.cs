@@ -6,6 +6,7 @@ public class TestIEnumerator : MonoBehaviour
 {
     public bool ifShow;
     private int count;
+    private IEnumerator routine, routine2;
     TestOtherIEnumerator Other;
 
     IEnumerator fuck()
@@ -32,12 +33,12 @@ public class TestIEnumerator : MonoBehaviour
         {
             if (GUILayout.Button("StartCoroutine"))
             {
-                StartCoroutine(fuck());
+                StartCoroutine(routine = fuck());
             }
             
             if (GUILayout.Button("StopCoroutine"))
             {
-                StopCoroutine(fuck());
+                StopCoroutine(routine);
             }
             
             if (GUILayout.Button("StopAllCoroutines"))
@@ -47,7 +48,7 @@ public class TestIEnumerator : MonoBehaviour
             
             if (GUILayout.Button("StartCoroutine2"))
             {
-                StartCoroutine(fuck2(2));
+                StartCoroutine(routine2 = fuck2(2));
             }
             
             
@@ -58,7 +59,7 @@ public class TestIEnumerator : MonoBehaviour
             
             if (GUILayout.Button("StopCoroutine2Right"))
             {
-                StopCoroutine(fuck2(2));
+                StopCoroutine(routine2);
             }
             
             if (GUILayout.Button("StartCoroutine and StopAllCoroutines"))

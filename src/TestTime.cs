@@ -21,7 +21,7 @@ public class TestTime : MonoBehaviour
 	    {
 		    DateTime time1 = new DateTime(2015, 08, 22);
 	        DateTime time2 = new DateTime(2015, 10, 22);  
-	        print(DateDiff(time2,time1));
+	        print(DateDiff(time1,time2));
 	    }
     }
 

@@ -61,7 +61,8 @@ public class U_LBPrefab : MonoBehaviour {
         while (!picWWW.isDone) {
             yield return new WaitForSeconds(1);
         }
-        Rect textureRect = new Rect(0, 0, picWWW.texture.width, picWWW.texture.width);
+        int side = Mathf.Min(picWWW.texture.width, picWWW.texture.height);
+        Rect textureRect = new Rect(0, 0, side, side);
         temp.pic.sprite = Sprite.Create(picWWW.texture, textureRect, new Vector2(0.5f, 0.5f));
         if (!string.IsNullOrEmpty(picWWW.error)) {
             temp.pic.sprite = temp.unknowperson;

@@ -56,6 +56,7 @@ public class LevelRulesTests
         Assert.Equal(0, info.mapSize);
         Assert.False(info.FromJson("{\"queue\":\"ABCD\",\"words\":[\"ABCDEFGHIJK\"]}"));
         Assert.False(info.FromJson("{\"words\":[\"AB\"]}"));
+        Assert.False(info.FromJson("{\"queue\":\"ABCD\"}"));
     }
 
     [Fact]
@@ -83,6 +84,19 @@ public class LevelRulesTests
         {
             Assert.Equal(info.words[i].Length, result[i].Count);
         }
+
+        // GetSolution hands the same paths back to its caller.
+        List<CharVector2>[] lists;
+        Assert.True(LevelFactory.GetSolution(map, 4, info.words.ToList(), out lists));
+        for (int i = 0; i < result.Count; i++)
+        {
+            Assert.Equal(result[i].ConvertAll(c => c.x + "_" + c.y), lists[i].ConvertAll(c => c.x + "_" + c.y));
+        }
+
+        // SetMap lays out its whole 5x5 sample board.
+        TestWorld.NewDataFolder();
+        new UnityEngine.GameObject("Factory").AddComponent<LevelFactory>().SetMap();
+        Assert.Equal("HPLKNTAAAOGINDGEXROI-RDMN", LevelFactory.MapInfoToJson()["queue"].Value);
     }
 
     [Fact]

@@ -90,6 +90,13 @@ public class PlayTests
         Assert.Equal("SizeMentionDialog", Top());
         Assert.Equal(2, core.levelInfo.id);
         Assert.DoesNotContain(Engine.LogLines, l => l.StartsWith("[Error]"));
+
+        // A level given without a record starts with nothing found.
+        core.InitLevel(core.levelInfo);
+        core.InitCharBlocks();
+        core.InitAnswer();
+        Assert.False(core.levelRecord.isSolved);
+        Assert.Equal("T", Letter("0_0"));
     }
 
     [Fact]
@@ -146,6 +153,27 @@ public class PlayTests
     }
 
     [Fact]
+    public void PressingTheBoardPausesBothTheSolutionAndTheDemo()
+    {
+        TestWorld.Boot();
+        Open(GameMode.Normal);
+        // Level 1 plays the gesture demo; the solution is asked for while it runs, then a tap misses.
+        Engine.Tap(TestWorld.Find("BtnSolution"));
+        Engine.Tap(TestWorld.Find("BtnUseSolution"));
+        Engine.Run(2f);
+        Engine.Tap(TestWorld.Find("CharButton0_0"));
+        Engine.Run(1f);
+
+        // While a finger stays on the board, no guide hand shows.
+        Engine.PointerDown(TestWorld.Find("CharButton0_0"));
+        for (int i = 0; i < 10; i++)
+        {
+            Engine.Run(0.5f);
+            Assert.Null(Engine.Find("GuideHand"));
+        }
+    }
+
+    [Fact]
     public void LastLevelOfAPackOpensWinMainLevelScreenWithThePackReward()
     {
         TestWorld.Boot();
@@ -168,6 +196,7 @@ public class PlayTests
         TestWorld.Boot();
         PlayToEnd(Open(GameMode.Daily));
         Assert.Equal("FinishDailyDialog", Top());
+        Assert.Equal("You got 1 hint!", TestWorld.Find("Bonus").GetComponent<Text>().text);
         Assert.Equal(GameApp.levelMgr.CurrentDailyLevel, player.DailyTopFinishedLevel);
         Engine.Tap(TestWorld.Find("BtnAfterFinishDaily"));
         Engine.Run(1f);

@@ -71,7 +71,8 @@ namespace SYVORIX.UIFrame
         public void SetDisable(float seconds)
         {
             SetDisable();
-            WaitForSecondsDo(seconds, SetEnable);
+            CancelInvoke("SetEnable");
+            Invoke("SetEnable", seconds);
         }
 
         public void SetEnable()

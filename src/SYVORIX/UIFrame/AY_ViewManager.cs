@@ -44,7 +44,7 @@ namespace SYVORIX.UIFrame
                 layers = new Transform[names.Length];
                 for (int i = 0; i < names.Length; i++)
                 {
-                    GameObject layer = new GameObject(names[i]);
+                    GameObject layer = new GameObject(names[i], typeof(RectTransform));
                     layer.transform.SetParent(transform, false);
                     (layer.transform as RectTransform).TransformFullParent();
                     layers[i] = layer.transform;
@@ -265,7 +265,12 @@ namespace SYVORIX.UIFrame
             {
                 listeners[evt] = new List<UnityAction>();
             }
-            listeners[evt].Add(handler);
+            // Drop the handlers of views that are gone; a reused view adds its handler once.
+            listeners[evt].RemoveAll(h => h.Target is UnityEngine.Object && (UnityEngine.Object)h.Target == null);
+            if (!listeners[evt].Contains(handler))
+            {
+                listeners[evt].Add(handler);
+            }
         }
 
         public void Dispatch(string evt)

@@ -21,6 +21,14 @@ namespace UnityEngine
         {
         }
 
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (Type type in components)
+            {
+                AddComponent(type);
+            }
+        }
+
         // live: a scene object that ticks; otherwise a dormant asset or a clone being built.
         internal GameObject(string name, bool live)
         {

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -17,5 +17,10 @@ namespace UnityEngine
 
         // A blank 64x64 placeholder, whatever was read.
         public Texture2D texture => new Texture2D(64, 64) { name = "WWW" };
+
+        // Nothing is held open here.
+        public void Dispose()
+        {
+        }
     }
 }
