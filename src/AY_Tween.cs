@@ -1,4 +1,4 @@
 /// <summary>
-/// The tween engine under the studio's second name; GetComponent&lt;EvneRa&gt;() finds every tween.
+/// The tween engine under the studio's second name; GetComponent&lt;iTween&gt;() finds every tween.
 /// </summary>
-public class AY_Tween : EvneRa { }
+public class AY_Tween : iTween { }

@@ -142,15 +142,15 @@ public class CharButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandl
 
     public void PlayAnim(string name, float duration, AnimationCurve curve = null)
     {
-        object ease = curve != null ? (object)curve : EvneRa.EaseType.linear;
+        object ease = curve != null ? (object)curve : iTween.EaseType.linear;
         if (name == "enter" || name == "exit")
         {
             float to = name == "enter" ? 1f : 0f;
-            EvneRa.ScaleTo(animArea, EvneRa.Hash("x", to, "y", to, "time", duration, "easetype", ease));
+            iTween.ScaleTo(animArea, iTween.Hash("x", to, "y", to, "time", duration, "easetype", ease));
         }
         else if (name == "fadeOut")
         {
-            EvneRa.UGUIFadeTo(gameObject, EvneRa.Hash("alpha", 0f, "time", duration, "easetype", ease));
+            iTween.UGUIFadeTo(gameObject, iTween.Hash("alpha", 0f, "time", duration, "easetype", ease));
         }
     }
 

@@ -844,13 +844,13 @@ public partial class CoreController : MonoBehaviour
         answerBox.transform.SetParent(tmpParent);
         charBtn.transform.SetParent(m_AnimLayer);
 
-        EvneRa.MoveTo(charBtn.gameObject, EvneRa.Hash(
+        iTween.MoveTo(charBtn.gameObject, iTween.Hash(
             "time", m_IntoAnsboxParam.time,
             "position", toPos,
             "easetype", m_IntoAnsboxParam.curve,
             "islocal", true
         ));
-        EvneRa.ScaleTo(charBtn.animArea, EvneRa.Hash(
+        iTween.ScaleTo(charBtn.animArea, iTween.Hash(
             "time", m_IntoAnsboxParam.time,
             "x", toScale.x,
             "y", toScale.y,
@@ -915,7 +915,7 @@ public partial class CoreController : MonoBehaviour
         for (int i = 0; i < fallList.Count; i++)
         {
             CharButton charBtn = FindCharBtn(fallList[i][0], fallList[i][1]);
-            EvneRa.MoveTo(charBtn.gameObject, EvneRa.Hash(
+            iTween.MoveTo(charBtn.gameObject, iTween.Hash(
                    "time", m_CharFallParam.time,
                    "y", FindCharBtn(fallList[i][2], fallList[i][3]).origPos.y,
                    "islocal", true
@@ -1071,7 +1071,7 @@ public partial class CoreController : MonoBehaviour
     {
         for (int i = 0; i < charButtons.Count; i++)
         {
-            var tween = charButtons[i].GetComponent<EvneRa>();
+            var tween = charButtons[i].GetComponent<iTween>();
             if (tween != null)
             {
                 tween.enabled = false;
@@ -2516,7 +2516,7 @@ public partial class CoreController : MonoBehaviour
     {
         if (_guideHand != null)
         {
-            EvneRa.Stop(_guideHand.gameObject, true);
+            iTween.Stop(_guideHand.gameObject, true);
             _guideHand.gameObject.SetActive(false);
             GameObject.DestroyObject(_guideHand.gameObject);
             _guideHand = null;
@@ -2525,7 +2525,7 @@ public partial class CoreController : MonoBehaviour
 
     private void StopGuideHandAnim()
     {
-        EvneRa.Stop(guideHand.gameObject, true);
+        iTween.Stop(guideHand.gameObject, true);
         guideHand.gameObject.SetActive(false);
     }
 
@@ -2533,28 +2533,28 @@ public partial class CoreController : MonoBehaviour
     {
         guideHand.transform.localScale = fromScale * m_GuideHandSize[_levelInfo.mapSize - 1];
         guideHand.GetComponent<CanvasGroup>().alpha = 0;
-        EvneRa.ScaleTo(guideHand.gameObject, EvneRa.Hash(
+        iTween.ScaleTo(guideHand.gameObject, iTween.Hash(
             "x", 1 * m_GuideHandSize[_levelInfo.mapSize - 1],
             "y", 1 * m_GuideHandSize[_levelInfo.mapSize - 1],
             "time", time,
-            "easetype", EvneRa.EaseType.easeInCubic
+            "easetype", iTween.EaseType.easeInCubic
         ));
-        EvneRa.UGUIFadeTo(guideHand.gameObject, EvneRa.Hash(
+        iTween.UGUIFadeTo(guideHand.gameObject, iTween.Hash(
             "alpha", 1,
             "time", time,
-            "easetype", EvneRa.EaseType.easeInCubic
+            "easetype", iTween.EaseType.easeInCubic
         ));
     }
 
     private void GuideHandOut(Vector2 toScale, float time = 0.3f)
     {
-        EvneRa.ScaleTo(guideHand.gameObject, EvneRa.Hash(
+        iTween.ScaleTo(guideHand.gameObject, iTween.Hash(
             "x", toScale.x * m_GuideHandSize[_levelInfo.mapSize - 1],
             "y", toScale.y * m_GuideHandSize[_levelInfo.mapSize - 1],
             "time", time,
-            "easetype", EvneRa.EaseType.easeInCubic
+            "easetype", iTween.EaseType.easeInCubic
         ));
-        EvneRa.UGUIFadeTo(guideHand.gameObject, EvneRa.Hash(
+        iTween.UGUIFadeTo(guideHand.gameObject, iTween.Hash(
             "alpha", 0,
             "time", time
         ));
@@ -2562,12 +2562,12 @@ public partial class CoreController : MonoBehaviour
 
     private void GuideHandMoveTo(Vector2 toPos, float time = 0.5f)
     {
-		EvneRa.MoveTo(guideHand.gameObject.gameObject, EvneRa.Hash(
+		iTween.MoveTo(guideHand.gameObject.gameObject, iTween.Hash(
 			"x", toPos.x,
 			"y", toPos.y,
 			"time", time,
 			"islocal", true,
-			"easetype", EvneRa.EaseType.easeInCubic
+			"easetype", iTween.EaseType.easeInCubic
 		));
     }
 

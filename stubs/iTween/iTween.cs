@@ -1,3 +1,4 @@
+// Replaces the iTween library (no registry serves it): the tweens the game calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -5,11 +6,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The tween engine (iTween-style): each tween is an EvneRa component on its target, driven by
+/// Each tween is an iTween component on its target, driven by
 /// a Hashtable of keys (time, delay, x, y, position, islocal, alpha, a, from, to, easetype,
 /// onupdate, oncomplete, oncompletetarget, oncompleteparams); unknown keys are ignored.
 /// </summary>
-public class EvneRa : MonoBehaviour
+public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
@@ -59,16 +60,16 @@ public class EvneRa : MonoBehaviour
 
     public static void Stop(GameObject target, bool includeChildren)
     {
-        List<EvneRa> tweens = new List<EvneRa>();
+        List<iTween> tweens = new List<iTween>();
         if (includeChildren)
         {
-            tweens.AddRange(target.GetComponentsInChildren<EvneRa>(true));
+            tweens.AddRange(target.GetComponentsInChildren<iTween>(true));
         }
         else
         {
             target.GetComponents(tweens);
         }
-        foreach (EvneRa tween in tweens)
+        foreach (iTween tween in tweens)
         {
             tween.enabled = false;
             Destroy(tween);
@@ -78,9 +79,9 @@ public class EvneRa : MonoBehaviour
     private static void Launch(GameObject target, Kind kind, Hashtable args)
     {
         // A new tween replaces the one of the same kind on the target.
-        List<EvneRa> tweens = new List<EvneRa>();
+        List<iTween> tweens = new List<iTween>();
         target.GetComponents(tweens);
-        foreach (EvneRa old in tweens)
+        foreach (iTween old in tweens)
         {
             if (old.kind == kind)
             {
@@ -88,7 +89,7 @@ public class EvneRa : MonoBehaviour
                 Destroy(old);
             }
         }
-        EvneRa tween = target.AddComponent<EvneRa>();
+        iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;
         tween.duration = tween.Get("time", 1f);
