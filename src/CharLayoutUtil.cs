@@ -46,7 +46,7 @@ public static class CharLayoutUtil
     }
 
     // Cell size of a square board that fits bounds along refAxis (1 across, 2 down).
-    public static Vector2 CalcQuareCellSize(int refAxis, Vector2 mapSize, Vector2 bounds, Vector2 spacing)
+    public static Vector2 CalcSquareCellSize(int refAxis, Vector2 mapSize, Vector2 bounds, Vector2 spacing)
     {
         float side = refAxis == 1
             ? (bounds.x - (mapSize.x - 1) * spacing.x) / mapSize.x
@@ -55,7 +55,7 @@ public static class CharLayoutUtil
     }
 
     // Cell size of a honeycomb board that fits bounds along refAxis (1 across, 2 down).
-    public static Vector2 CalcHeneycombCellSize(int refAxis, Vector2 mapSize, Vector2 bounds, Vector2 spacing)
+    public static Vector2 CalcHoneycombCellSize(int refAxis, Vector2 mapSize, Vector2 bounds, Vector2 spacing)
     {
         float width = refAxis == 1
             ? (bounds.x - (mapSize.x - 1) * spacing.x) / (0.75f * (mapSize.x - 1) + 1f)

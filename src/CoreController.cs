@@ -223,29 +223,29 @@ public partial class CoreController : MonoBehaviour
             return _canvasGroup;
         }
     }
-    private IEnumerator ToWaitForFramesDo(int frameCount, Action fuc)
+    private IEnumerator ToWaitForFramesDo(int frameCount, Action func)
     {
             while (frameCount-- > 0)
             {
                 yield return null;
             }
-            fuc();
+            func();
    }
 
-    private void WaitForFramesDo(int frameCount = 1, System.Action fuc = null)
+    private void WaitForFramesDo(int frameCount = 1, System.Action func = null)
     {
-        StartCoroutine(ToWaitForFramesDo(frameCount, fuc));
+        StartCoroutine(ToWaitForFramesDo(frameCount, func));
     }
 
-    private IEnumerator ToWaitForSecondsDo(float seconds, System.Action fuc)
+    private IEnumerator ToWaitForSecondsDo(float seconds, System.Action func)
     {
         yield return new WaitForSeconds(seconds);
-        fuc();
+        func();
     }
 
-    private void WaitForSecondsDo(float seconds = 1f, Action fuc = null)
+    private void WaitForSecondsDo(float seconds = 1f, Action func = null)
     {
-        StartCoroutine(ToWaitForSecondsDo(seconds, fuc));
+        StartCoroutine(ToWaitForSecondsDo(seconds, func));
     }
 
 
@@ -256,16 +256,16 @@ public partial class CoreController : MonoBehaviour
     /// <returns></returns>
     private Vector2 ParseMapSize(string str)
     {
-        string[] text = str.Split('-');
+        string[] parts = str.Split('-');
         int x = -1, y = -1;
 
-        if (text.Length > 0)
+        if (parts.Length > 0)
         {
-            int.TryParse(text[0], out x);
+            int.TryParse(parts[0], out x);
         }
-        if (text.Length > 1)
+        if (parts.Length > 1)
         {
-            int.TryParse(text[1], out y);
+            int.TryParse(parts[1], out y);
         }
 
         return new Vector2(x, y);
@@ -389,12 +389,12 @@ public partial class CoreController : MonoBehaviour
 
     private AnsLayoutSegment GetAnsLayoutSegment(CharArrayType arrtype, Vector2 msize, int axis)
     {
-        var anxMaxer = GetAnswerLayout(arrtype);
-        var segment = GetParamSegment(anxMaxer.segments, msize, axis) as AnsLayoutSegment;
+        var ansMaxer = GetAnswerLayout(arrtype);
+        var segment = GetParamSegment(ansMaxer.segments, msize, axis) as AnsLayoutSegment;
 
         if (segment == null)
         {
-            segment = anxMaxer.segments[0];
+            segment = ansMaxer.segments[0];
         }
 
         return segment;
@@ -601,7 +601,7 @@ public partial class CoreController : MonoBehaviour
     /// 判断是否选中了未显示的一个词。返回正确单词的索引。
     /// </summary>
     /// <returns></returns>
-    private int IsRightWordPressed()
+    private int GetPressedRightWordIndex()
     {
         if(_solving)
         {
@@ -702,8 +702,8 @@ public partial class CoreController : MonoBehaviour
                 {
                     isAdd = false;
 
-                    var wbutton = FindCharBtn(currButton.x, currButton.y);
-                    wbutton.SetCurrState(wbutton.oldState);
+                    var currBtn = FindCharBtn(currButton.x, currButton.y);
+                    currBtn.SetCurrState(currBtn.oldState);
                     AudioOnCharButtonClick(pressedButtons.Count - 2);
                     pressedButtons.RemoveAt(pressedButtons.Count - 1);
                     DisplayPressedText();
@@ -742,16 +742,14 @@ public partial class CoreController : MonoBehaviour
     {
         if (isSwiping && canSwipeChar)
         {
-			bool tryFind = Input.GetMouseButtonUp(0) || ignoreInput; // 鼠标抬起
-			
-            if (tryFind)
+            if (Input.GetMouseButtonUp(0) || ignoreInput) // 鼠标抬起
             {
 				_levelTracker.trySwipeCount++;
 				interactable = false;
-                int word = IsRightWordPressed();
-                if (word > -1)
+                int wordIndex = GetPressedRightWordIndex();
+                if (wordIndex > -1)
                 {
-                    HandleWordRight(word);
+                    HandleWordRight(wordIndex);
                 }
                 else
                 {
@@ -837,7 +835,7 @@ public partial class CoreController : MonoBehaviour
     private IEnumerator FinishIntoAnswerBox(CharButton charBtn, AnswerBox answerBox, Vector2 toScale)
     {
         var tmpParent = answerBox.transform.parent;
-        answerBox.transform.SetParent(m_AnimLayer.transform);
+        answerBox.transform.SetParent(m_AnimLayer);
 
         var toPos = answerBox.GetComponent<RectTransform>().localPosition;
 
@@ -984,12 +982,12 @@ public partial class CoreController : MonoBehaviour
             }
         }
 
-        List<int> unlitBoxIndices = new List<int>();
+        List<int> unlitBoxIndices;
         GetUnrevealedAnswerIndices(out unlitBoxIndices);
 
         AudioOnRightAnswer(activedAnswerItems.Count - unlitBoxIndices.Count, unlitBoxIndices.Count == 1);
 
-        int unrevalIdx = GetUnrevealedAnswerIndex();
+        int unrevealedIdx = GetUnrevealedAnswerIndex();
         // 标记为已显示
         for (int i = 0; i < activedAnswerItems[wordIdx].Count; i++)
         {
@@ -1051,7 +1049,7 @@ public partial class CoreController : MonoBehaviour
 
         onWordRight.Invoke(wordIdx);
 
-        if (unrevalIdx != wordIdx)
+        if (unrevealedIdx != wordIdx)
         {
             LightAnswerBoxes(wordIdx);
             StartCoroutine(FinishWordRight(wordIdx, fallList, false));
@@ -1109,7 +1107,7 @@ public partial class CoreController : MonoBehaviour
     {
         int index = -1;
 
-        var unrevealIndices = new List<int> ();
+        List<int> unrevealIndices;
         GetUnrevealedAnswerIndices(out unrevealIndices);
 
         for (int i = 0; i < _levelInfo.words.Length; i++)
@@ -1181,7 +1179,7 @@ public partial class CoreController : MonoBehaviour
             for (int i = 0; i < count; i++)
             {
                 var charBtn = m_CellPool.FetchCharButton(blockType);
-                charBtn.name = "CharButton" + ((int)(i / mapSize)).ToString() + "_" + (i % mapSize).ToString();
+                charBtn.name = "CharButton" + (i / mapSize).ToString() + "_" + (i % mapSize).ToString();
                 charBtn.transform.SetParent(m_CharContainer.transform, true);
                 charBtn.transform.localScale = Vector3.one;
 
@@ -1197,7 +1195,7 @@ public partial class CoreController : MonoBehaviour
             var t = charButtons[i];
 
             CharButtonStyle charTheme = GetCharButtonStyle(blockType);
-            t.Init(this, charItemMap[(int)i / mapSize, i % mapSize], arrMaxer.cellSize, charTheme);
+            t.Init(this, charItemMap[i / mapSize, i % mapSize], arrMaxer.cellSize, charTheme);
             t.PrepareAnim("enter");
         }
         
@@ -1206,7 +1204,7 @@ public partial class CoreController : MonoBehaviour
 	
 	public float GetCharEnterDuration()
 	{
-        return m_CharEnterParam.timeCurveByCount.Evaluate((float)charButtons.Count);
+        return m_CharEnterParam.timeCurveByCount.Evaluate(charButtons.Count);
 	}
     private IEnumerator FinishCharEnterAnim(Action callback = null, int delayFrames = 0) {
         interactable = false;
@@ -1300,10 +1298,10 @@ public partial class CoreController : MonoBehaviour
     private int CalcAnsboxMaxiCountInLine()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var anxMaxer = GetAnswerLayout(arrayType);
+        var ansMaxer = GetAnswerLayout(arrayType);
         var segment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
-        float lineWidth = anxMaxer.bounds.x - anxMaxer.padding.left - anxMaxer.padding.right;
+        float lineWidth = ansMaxer.bounds.x - ansMaxer.padding.left - ansMaxer.padding.right;
         return Mathf.FloorToInt((lineWidth + segment.spacing.x) / (segment.boxSize.x + segment.spacing.x));
     }
 
@@ -1316,7 +1314,7 @@ public partial class CoreController : MonoBehaviour
 
         var arrMaxer = GetArrayLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
-        var anxMaxer = GetAnswerLayout(arrayType);
+        var ansMaxer = GetAnswerLayout(arrayType);
 
         var aline = new GameObject("AnswerLine");
         var alineLayoutComp = aline.AddComponent<HorizontalLayoutGroup>();
@@ -1348,7 +1346,7 @@ public partial class CoreController : MonoBehaviour
                 var size = anxSegment.boxSize;
                 if(wordItems[j].IsInactive())
                 {
-                    size.x = size.x * anxMaxer.punctuationSize.x;
+                    size.x = size.x * ansMaxer.punctuationSize.x;
                 }
                 
                 if (j < wordItems.Count - 1)
@@ -1380,11 +1378,11 @@ public partial class CoreController : MonoBehaviour
                 var size = anxSegment.boxSize;
                 if(box.data.IsInactive()) // 如果最后一个box是标点符号，则需要计算标点的size的x
                 {
-                    size.x = size.x - anxMaxer.punctuationSize.x * size.x;
+                    size.x = size.x - ansMaxer.punctuationSize.x * size.x;
                 }
                 else
                 {
-                    size.x = size.x * anxMaxer.spaceCharSize.x;
+                    size.x = size.x * ansMaxer.spaceCharSize.x;
                 }
                 spacebox.Init(this, new AnswerCharItem(), anxSegment.boxSize, boxTheme);
                 aWidth += size.x + anxSegment.spacing.x * 2;
@@ -1401,7 +1399,7 @@ public partial class CoreController : MonoBehaviour
     private void GenerateAnswerBoxes()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var anxMaxer = GetAnswerLayout(arrayType);
+        var ansMaxer = GetAnswerLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
         var anWordLayoutComp = m_AnswerContainer.GetComponent<VerticalLayoutGroup>();
@@ -1409,7 +1407,7 @@ public partial class CoreController : MonoBehaviour
         anWordLayoutComp.enabled = true;
 
         // 生成所有行
-        var lines = anxMaxer.lineMap;
+        var lines = ansMaxer.lineMap;
         for (int i = 0; i < lines.Count; i++)
         {
             GenerateAnswerLine(lines[i]);
@@ -1541,12 +1539,12 @@ public partial class CoreController : MonoBehaviour
     public float GetAnswerLayoutHeight()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var anxMaxer = GetAnswerLayout(arrayType);
+        var ansMaxer = GetAnswerLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
         float boxHeight = anxSegment.boxSize.y;
         float spacing = anxSegment.spacing.y;
-        return (spacing + boxHeight) * anxMaxer.lineMap.Count - spacing;//总的高度
+        return (spacing + boxHeight) * ansMaxer.lineMap.Count - spacing;//总的高度
     }
 
     private AnswerBox FindAnswerBox(AnswerCharItem data)
@@ -1606,9 +1604,9 @@ public partial class CoreController : MonoBehaviour
             if(!charItem.IsInactive()//不显示符号
                 && !charItem.IsEmpty())
             {
-                int idx, idx2;
-                AnswerCharIndexOf(charItem, out idx, out idx2);
-                if (idx == wordIdx)
+                int wordIndex, charIndex;
+                AnswerCharIndexOf(charItem, out wordIndex, out charIndex);
+                if (wordIndex == wordIdx)
                 {
                     collection.Add(answerBoxes[i]);
                 }
@@ -1636,7 +1634,7 @@ public partial class CoreController : MonoBehaviour
     /// <returns></returns>
     public bool IsAllWordRight()
     {
-        var unlitList = new List<int> ();
+        List<int> unlitList;
         GetUnrevealedAnswerIndices(out unlitList);
 
         if (unlitList.Count < 1)
@@ -1747,7 +1745,7 @@ public partial class CoreController : MonoBehaviour
     private int GetNextHintWordIndex()
     {
         var index = -1;
-        int nIndex = int.MaxValue;
+        int minCharIndex = int.MaxValue;
         // 不包括已经选中的单词
         for (int i = 0; i < activedAnswerItems.Count; i++)
         {
@@ -1758,9 +1756,9 @@ public partial class CoreController : MonoBehaviour
             
             for (int j = 0; j < activedAnswerItems[i].Count; j++)
             {
-                if (!activedAnswerItems[i][j].hinted && j < nIndex)
+                if (!activedAnswerItems[i][j].hinted && j < minCharIndex)
                 {
-                    nIndex = j;
+                    minCharIndex = j;
                     index = i;
                 }
             }
@@ -1819,7 +1817,7 @@ public partial class CoreController : MonoBehaviour
 
         if (!_levelRecord.isSolved && saveHintInfo)
         {
-            SaveRecordInfo(CoreController.LevelRecordItem.Hinted);
+            SaveRecordInfo(LevelRecordItem.Hinted);
         }
 
         if (!IsHintConsumed(idx))
@@ -1943,33 +1941,33 @@ public partial class CoreController : MonoBehaviour
         var arrMaxer = GetArrayLayout(arrayType);
 
         // 计算边框的实际横宽比
-        float rayRatio = 1;
+        float aspectRatio = 1;
         switch (arrayType)
         {
             case CharArrayType.Square:
-                rayRatio = (float)realMapSize.x / (float)realMapSize.y;
+                aspectRatio = realMapSize.x / realMapSize.y;
                 break;
             case CharArrayType.Honeycomb:
-                rayRatio = CharLayoutUtil.CalcHoneycombAspectRatio(realMapSize, new Vector2(0.05f, 0.05f));
+                aspectRatio = CharLayoutUtil.CalcHoneycombAspectRatio(realMapSize, new Vector2(0.05f, 0.05f));
                 break;
         }
-        arrMaxer.aspectRatio = rayRatio;
+        arrMaxer.aspectRatio = aspectRatio;
         var segment = GetArrayLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
         var arrBounds = new Vector2(arrMaxer.bounds.x - arrMaxer.padding.left - arrMaxer.padding.right
             , arrMaxer.bounds.y - arrMaxer.padding.top - arrMaxer.padding.bottom);
         Vector2 itemSpacing = segment.spacing;
 
-        var _realMapSize = (int)Mathf.Max(realMapSize.x, realMapSize.y);
+        var maxSide = (int)Mathf.Max(realMapSize.x, realMapSize.y);
         switch (arrayType)
         {
             case CharArrayType.Square:
-                arrMaxer.cellSize = CharLayoutUtil.CalcQuareCellSize(arrMaxer.refAxis
-                    , new Vector2(_realMapSize, _realMapSize), arrBounds, itemSpacing);
+                arrMaxer.cellSize = CharLayoutUtil.CalcSquareCellSize(arrMaxer.refAxis
+                    , new Vector2(maxSide, maxSide), arrBounds, itemSpacing);
                 break;
             case CharArrayType.Honeycomb:
-                arrMaxer.cellSize = CharLayoutUtil.CalcHeneycombCellSize(arrMaxer.refAxis
-                    , new Vector2(_realMapSize, _realMapSize), arrBounds, itemSpacing);
+                arrMaxer.cellSize = CharLayoutUtil.CalcHoneycombCellSize(arrMaxer.refAxis
+                    , new Vector2(maxSide, maxSide), arrBounds, itemSpacing);
                 break;
         }
 
@@ -2399,12 +2397,9 @@ public partial class CoreController : MonoBehaviour
     {
         if (simulateCoroutine == null && _solving)
         {
-			var index = -1;
-			var unrevealIndices = new List<int>();
+			List<int> unrevealIndices;
 			GetUnrevealedAnswerIndices(out unrevealIndices);
-			index = unrevealIndices[0];
-			
-            currSlnStepIndex = index;
+            currSlnStepIndex = unrevealIndices[0];
             slnAnimCoroutine = StartCoroutine(FinishSlnStepAnim(newStep));
         }
     }
@@ -2499,13 +2494,13 @@ public partial class CoreController : MonoBehaviour
         {
             if (_guideHand == null)
             {
-                var _guideHandObj = (GameObject)Instantiate(m_GuideHandPrefab);
-                _guideHandObj.name = "GuideHand";
-                var comp = _guideHandObj.AddComponent<CanvasGroup>();
+                var guideHandObj = Instantiate(m_GuideHandPrefab);
+                guideHandObj.name = "GuideHand";
+                var comp = guideHandObj.AddComponent<CanvasGroup>();
                 comp.alpha = 0f;
 
-                _guideHand = _guideHandObj.GetComponent<RectTransform>();
-                _guideHand.SetParent(m_AnimLayer.transform);
+                _guideHand = guideHandObj.GetComponent<RectTransform>();
+                _guideHand.SetParent(m_AnimLayer);
                 _guideHand.localScale = Vector3.one * m_GuideHandSize[_levelInfo.mapSize - 1];
             }
             return _guideHand;
@@ -2562,7 +2557,7 @@ public partial class CoreController : MonoBehaviour
 
     private void GuideHandMoveTo(Vector2 toPos, float time = 0.5f)
     {
-		iTween.MoveTo(guideHand.gameObject.gameObject, iTween.Hash(
+		iTween.MoveTo(guideHand.gameObject, iTween.Hash(
 			"x", toPos.x,
 			"y", toPos.y,
 			"time", time,
@@ -2575,7 +2570,7 @@ public partial class CoreController : MonoBehaviour
         var charBtn = FindCharBtn(charList[0].x, charList[0].y);
 
         guideHand.gameObject.SetActive(true);
-        guideHand.transform.localPosition = charBtn.transform.localPosition; ;
+        guideHand.transform.localPosition = charBtn.transform.localPosition;
         GuideHandIn(new Vector2(2f, 2f));
 
         yield return new WaitForSeconds(0.5f);
@@ -2651,7 +2646,7 @@ public partial class CoreController : MonoBehaviour
         currSln = new List<List<CharVector2>>();
         
         LevelFactory.GetSimpleLevelSolutionEntrance(ref currSln, levelInfo.words, map, mapSize, arrayType);
-        List<int> unlitWordsIndex = new List<int>();
+        List<int> unlitWordsIndex;
         GetUnrevealedAnswerIndices(out unlitWordsIndex);
         var index = unlitWordsIndex[0];
         simulateCoroutine = StartCoroutine(FinishGestureAnim(currSln[index]));

@@ -112,8 +112,7 @@ public class FetchPuzzleDialog : AY_DialogView
                     if (result == 0)
                     {
                         GameApp.player.fetchedPuzzle = new LevelInfo();
-                        bool ret = GameApp.player.fetchedPuzzle.FromJson(leveljsn);
-                        if (!ret)
+                        if (!GameApp.player.fetchedPuzzle.FromJson(leveljsn))
                         {
                             NotExistError();
                             return;

@@ -10,25 +10,25 @@ public static class GameUtils
     // The alphabet of puzzle ids.
     private const string CODE32 = "6B4ALXQ8CJYSNPTEUD73GMK9F5RWHZIV";
 
-    // Calls fuc after some seconds.
-    public static void WaitForSecondsDo(float seconds, Action fuc)
+    // Calls func after some seconds.
+    public static void WaitForSecondsDo(float seconds, Action func)
     {
-        CoroutineRunner.Instance.StartCoroutine(WaitDo(new WaitForSeconds(seconds), 1, fuc));
+        CoroutineRunner.Instance.StartCoroutine(WaitDo(new WaitForSeconds(seconds), 1, func));
     }
 
-    // Calls fuc after some frames.
-    public static void WaitForFramesDo(int frames, Action fuc)
+    // Calls func after some frames.
+    public static void WaitForFramesDo(int frames, Action func)
     {
-        CoroutineRunner.Instance.StartCoroutine(WaitDo(null, frames, fuc));
+        CoroutineRunner.Instance.StartCoroutine(WaitDo(null, frames, func));
     }
 
-    private static IEnumerator WaitDo(object wait, int times, Action fuc)
+    private static IEnumerator WaitDo(object wait, int times, Action func)
     {
         for (int i = 0; i < times; i++)
         {
             yield return wait;
         }
-        fuc();
+        func();
     }
 
     // Seconds left until the next daily level, at the next local midnight.

@@ -8,7 +8,7 @@ public class LevelFactory : MonoBehaviour {
 	static string[] words = new string[] { "Hi", "Studio", "Games" };
 	static List<string> wordList = new List<string>();
 	static int mapSize = 4;
-	static System.Random randomInt = new System.Random();
+	static System.Random random = new System.Random();
 
 	static List<CharVector2> curWordPos = new List<CharVector2>();
 
@@ -234,8 +234,8 @@ public class LevelFactory : MonoBehaviour {
 		return false;
 	}
 
-	public static int GetRandomInt(int y) {
-		return randomInt.Next(y);
+	public static int GetRandomInt(int max) {
+		return random.Next(max);
 	}
 
 

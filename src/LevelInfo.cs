@@ -83,12 +83,12 @@ public class LevelInfo {
         arrayType = CharArrayType.Honeycomb;
         // ==== queue
 
-        SimpleJSON.JSONNode nType0 = (leveljsn["queue"] != null) ? leveljsn["queue"] : leveljsn["q"];
-        if (nType0 == null) {
+        SimpleJSON.JSONNode queueNode = (leveljsn["queue"] != null) ? leveljsn["queue"] : leveljsn["q"];
+        if (queueNode == null) {
             return false;
         }
 
-        queue = nType0.Value.Trim(new char[]{ '\"' });
+        queue = queueNode.Value.Trim(new char[]{ '\"' });
         mapSize = (int)Mathf.Sqrt(queue.Length);    // 假設都是 nxn 矩陣
         if (mapSize*mapSize != queue.Length) {
             mapSize = 0;
@@ -116,7 +116,7 @@ public class LevelInfo {
 
         SimpleJSON.JSONNode names = (leveljsn["words_seq"] != null) ? leveljsn["words_seq"] : leveljsn["s"];
         if (names != null) {
-            wordsOrig = names.Value.Split( new char[]{ (char)SPACE_CHAR }, StringSplitOptions.RemoveEmptyEntries );
+            wordsOrig = names.Value.Split( new char[]{ SPACE_CHAR }, StringSplitOptions.RemoveEmptyEntries );
             int sz = wordsOrig.Length;
             if (sz < 1) {
                 return false;
@@ -143,9 +143,9 @@ public class LevelInfo {
             }
         }
         else {
-            SimpleJSON.JSONNode nType = (leveljsn["words"] != null) ? leveljsn["words"] : leveljsn["ws"];
-            if (nType != null) {
-                int sz = nType.Count;
+            SimpleJSON.JSONNode wordsNode = (leveljsn["words"] != null) ? leveljsn["words"] : leveljsn["ws"];
+            if (wordsNode != null) {
+                int sz = wordsNode.Count;
                 if (sz < 1) {
                     return false;
                 }
@@ -154,7 +154,7 @@ public class LevelInfo {
                 wordsOrig = new string[sz];
                 charIndicesInOrig = new int[sz][];
                 for ( int i=0; i<sz; ++i ) {
-                    wordsOrig[i] = nType[i].Value;
+                    wordsOrig[i] = wordsNode[i].Value;
                     words[i] = wordsOrig[i];
                     charIndicesInOrig[i] = new int[wordsOrig[i].Length];
                     for ( int j=0; j<wordsOrig[i].Length; ++j ) {
@@ -171,9 +171,9 @@ public class LevelInfo {
         }
 
         // ==== trace
-        SimpleJSON.JSONNode nType2 = (leveljsn["trace"] != null) ? leveljsn["trace"] : leveljsn["t"];
-        if (nType2 != null) {
-            string traceStr = nType2.Value;
+        SimpleJSON.JSONNode traceNode = (leveljsn["trace"] != null) ? leveljsn["trace"] : leveljsn["t"];
+        if (traceNode != null) {
+            string traceStr = traceNode.Value;
 
             // 去除開頭結尾的中括號
             if (traceStr.StartsWith("[")) {
@@ -225,8 +225,8 @@ public class MapSize {
     public int column;
     public int row;
 
-	public MapSize( int colum=0, int row=0 ) {
-		this.column = colum;
+	public MapSize( int column=0, int row=0 ) {
+		this.column = column;
 		this.row = row;
 	}
 
@@ -303,14 +303,14 @@ public class LevelRecord
 
     public override string ToString()
     {
-        string reng = "q";
+        string recordString = "q";
         for (int i=0; i<hinted.Length; ++i)
-            reng += "_" + (hinted[i]).ToString();
+            recordString += "_" + (hinted[i]).ToString();
         for (int i=0; i<revealed.Length; ++i)
-            reng += "_" + ( (revealed[i])?("1"):("0") );
-        reng += "_" + ( (isHintSolved)?("1"):("0") );
-        reng += "_" + ( (isSolved)?("1"):("0") );
+            recordString += "_" + ( (revealed[i])?("1"):("0") );
+        recordString += "_" + ( (isHintSolved)?("1"):("0") );
+        recordString += "_" + ( (isSolved)?("1"):("0") );
 
-        return reng;
+        return recordString;
     }
 }

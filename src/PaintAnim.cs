@@ -50,9 +50,9 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
             downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
-            int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
-            Vector2 pos = new Vector2(-m_ColumnWidth * (num - 1) / 2, 0);
-            for (int i = 0; i < num; i++)
+            int columnCount = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
+            Vector2 pos = new Vector2(-m_ColumnWidth * (columnCount - 1) / 2, 0);
+            for (int i = 0; i < columnCount; i++)
             {
                 Image image = AddImage(transform, m_Sprite, "Img_" + i);
                 image.color = m_BgColor;
@@ -96,9 +96,9 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
             downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
-            int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
-            Vector2 pos = new Vector2(-m_ColumnWidth * (num - 1) / 2, 0);
-            for (int i = 0; i < num; i++)
+            int columnCount = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
+            Vector2 pos = new Vector2(-m_ColumnWidth * (columnCount - 1) / 2, 0);
+            for (int i = 0; i < columnCount; i++)
             {
                 Image image = AddImage(transform, m_Sprite, "Img_" + i);
                 image.color = m_BgColor;
@@ -120,9 +120,9 @@ public class PaintAnim : MonoBehaviour, IAY_AnimClip
             downImag.ForEach(go => Destroy(go));
             upImag.Clear();
             downImag.Clear();
-            int num = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
-            Vector2 pos = new Vector2(-m_ColumnWidth * (num - 1) / 2, 0);
-            for (int i = 0; i < num; i++)
+            int columnCount = Mathf.CeilToInt(Mathf.FloorToInt(canvasSize.x / m_ColumnWidth * 10) / 10f) * 2;
+            Vector2 pos = new Vector2(-m_ColumnWidth * (columnCount - 1) / 2, 0);
+            for (int i = 0; i < columnCount; i++)
             {
                 Image image = AddImage(transform, m_Sprite, "Img_" + i);
                 image.color = m_BgColor;

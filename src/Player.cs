@@ -444,7 +444,7 @@ public class Player
         recordInfo.revealed = new bool[words.Length];
         for (int i = 0; i < recordInfo.revealed.Length; i++)
         {
-            recordInfo.revealed[i] = splittedInfo[1 + words.Length + i] == "1" ? true : false;
+            recordInfo.revealed[i] = splittedInfo[1 + words.Length + i] == "1";
         }
     }
 
@@ -484,8 +484,7 @@ public class Player
         }
         else
         {
-            bool ret = ParseHintedInfo(record, splittedInfo, levelInfo.words);
-            if (ret)
+            if (ParseHintedInfo(record, splittedInfo, levelInfo.words))
             {
                 record.isSolved = (splittedInfo[splittedInfo.Length - 1] == "1");
                 record.isHintSolved = (splittedInfo[splittedInfo.Length - 2] == "1");
@@ -814,8 +813,8 @@ public class Player
 
     public void ConditionEvent(string eventName, System.Action conditionEvent)
     {
-        bool hanppened = GetMeData("eventrecorder", eventName, false);
-        if (!hanppened)
+        bool happened = GetMeData("eventrecorder", eventName, false);
+        if (!happened)
         {
             conditionEvent();
             SetMeData("eventrecorder", eventName, true);
@@ -824,11 +823,10 @@ public class Player
 
     public void ConditionEvent(string eventName, System.Func<bool> conditionEvent, int isBoolcallback)
     {
-        bool hanppened = GetMeData("eventrecorder", eventName, false);
-        if (!hanppened)
+        bool happened = GetMeData("eventrecorder", eventName, false);
+        if (!happened)
         {
-            bool ret = conditionEvent();
-            if (ret)
+            if (conditionEvent())
                 SetMeData("eventrecorder", eventName, true);
         }
     }

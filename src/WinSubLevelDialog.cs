@@ -97,15 +97,15 @@ public class WinSubLevelDialog : AY_DialogView {
     }
 
     private void SetImageSprite(Image img, string path, bool setNativeSize = true) {
-        Texture2D tde = StreamTextureLoader.FetchTexture(path);
+        Texture2D texture = StreamTextureLoader.FetchTexture(path);
 
-        if (tde == null) {
-            tde = StreamTextureLoader.GetTextureDefault();
-            StreamTextureLoader.LoadTexture(path, ref tde, true);
+        if (texture == null) {
+            texture = StreamTextureLoader.GetTextureDefault();
+            StreamTextureLoader.LoadTexture(path, ref texture, true);
         }
 
         img.sprite
-            = Sprite.Create(tde, new Rect(0, 0, tde.width, tde.height), new Vector2(0.5f, 0.5f));
+            = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         if (setNativeSize) {
             img.SetNativeSize();
         }

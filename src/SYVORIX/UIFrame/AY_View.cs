@@ -86,23 +86,23 @@ namespace SYVORIX.UIFrame
             return group != null ? group : gameObject.AddComponent<CanvasGroup>();
         }
 
-        public void WaitForSecondsDo(float seconds, Action fuc)
+        public void WaitForSecondsDo(float seconds, Action func)
         {
-            StartCoroutine(WaitDo(new WaitForSeconds(seconds), 1, fuc));
+            StartCoroutine(WaitDo(new WaitForSeconds(seconds), 1, func));
         }
 
-        public void WaitForFramesDo(int frames, Action fuc)
+        public void WaitForFramesDo(int frames, Action func)
         {
-            StartCoroutine(WaitDo(null, frames, fuc));
+            StartCoroutine(WaitDo(null, frames, func));
         }
 
-        private IEnumerator WaitDo(object wait, int times, Action fuc)
+        private IEnumerator WaitDo(object wait, int times, Action func)
         {
             for (int i = 0; i < times; i++)
             {
                 yield return wait;
             }
-            fuc();
+            func();
         }
 
         /// <summary>
