@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using RalbeVex.Public;
 using AY_Localization = RalbeVex.Public.AY_Localization;
 
-using RalbeVex.Public;
 using SYVORIX.UIFrame;
 
 public class CheatDialog : AY_DialogView

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 public class EventTriggerUtil
 {
-    public static void AddListener(GameObject target, EventTriggerType type, UnityEngine.Events.UnityAction<BaseEventData> ation)
+    public static void AddListener(GameObject target, EventTriggerType type, UnityEngine.Events.UnityAction<BaseEventData> action)
     {
         var eventTrigger = target.GetComponent<EventTrigger>();
         if (eventTrigger == null)
@@ -27,10 +27,10 @@ public class EventTriggerUtil
             entry.callback = new EventTrigger.TriggerEvent();
             eventTrigger.triggers.Add(entry);
         }
-        entry.callback.AddListener(ation);
+        entry.callback.AddListener(action);
     }
 
-    public static void RemoveListener(GameObject target, EventTriggerType type, UnityEngine.Events.UnityAction<BaseEventData> ation)
+    public static void RemoveListener(GameObject target, EventTriggerType type, UnityEngine.Events.UnityAction<BaseEventData> action)
     {
         var eventTrigger = target.GetComponent<EventTrigger>();
         if (eventTrigger != null)
@@ -46,7 +46,7 @@ public class EventTriggerUtil
             }
             if (entry != null)
             {
-                entry.callback.RemoveListener(ation);
+                entry.callback.RemoveListener(action);
             }
         }
     }

@@ -32,12 +32,12 @@ public class GameApp : AY_BaseGameApp
 
     protected override void OnVersionUpdate()
     {
-        string versionforvungle = AY_Data.GetString("gameparams", "nt_reqshown_ver", ParamsUtils.GetDefault<string>("nt_reqshown_ver"));
-        string[] versionarr = versionforvungle.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
+        string versionRange = AY_Data.GetString("gameparams", "nt_reqshown_ver", ParamsUtils.GetDefault<string>("nt_reqshown_ver"));
+        string[] versionBounds = versionRange.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
         int minver = 0;
         int maxver = 0;
-        int.TryParse(versionarr[0], out minver);
-        int.TryParse(versionarr[1], out maxver);
+        int.TryParse(versionBounds[0], out minver);
+        int.TryParse(versionBounds[1], out maxver);
         if (AY_RalbeVex.GetVersionBeforeUpdate() >= minver
             && AY_RalbeVex.GetVersionBeforeUpdate() < maxver)
         {
@@ -94,7 +94,7 @@ public class GameApp : AY_BaseGameApp
         bool isDone = false;
         if (actionJson != null && actionJson["action"] != null)
         {
-            string action = actionJson["action"].Value; ;
+            string action = actionJson["action"].Value;
             if (action == "restore_level" && actionJson["value"] != null)
             {
                 string levelIdStr = actionJson["value"].Value.Trim('"');

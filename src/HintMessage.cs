@@ -47,10 +47,10 @@ public class HintMessage : AY_MessageView
         Vector3 curPos = transform.localPosition;
         Vector3 toPos = curPos + new Vector3(0, -160f, 0);
         yield return new WaitForSeconds(0.6f);
-        AY_Tween.MoveTo(transform.transform.gameObject, AY_Tween.Hash("position", toPos,
+        AY_Tween.MoveTo(gameObject, AY_Tween.Hash("position", toPos,
             "time", 0.3f, "islocal", true, "easetype", AY_Tween.EaseType.easeInSine));
         yield return new WaitForSeconds(delay);
-        AY_Tween.MoveTo(transform.transform.gameObject, AY_Tween.Hash("position", curPos,
+        AY_Tween.MoveTo(gameObject, AY_Tween.Hash("position", curPos,
             "time", 0.3f, "islocal", true, "easetype", AY_Tween.EaseType.easeInSine));
         yield return new WaitForSeconds(0.2f);
         onAnimComplete.Invoke(viewName);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using RalbeVex.Public;
-using Linq = System.Linq.Enumerable;
+using System.Linq;
 using AY_Localization = RalbeVex.Public.AY_Localization;
 using SYVORIX.UIFrame;
 using UnityEngine.UI;
@@ -23,7 +23,7 @@ public class InviteDialog : AY_DialogView
     {
         base.OnLoad(args);
         AY_ViewManager.SetLoadingHud(true, 8.0f);
-        viewManager.AddListener("SetDoInviteBtn", this.SetDoInviteBtn);
+        viewManager.AddListener(GameEventType.DoInviteBtnUpdate, this.SetDoInviteBtn);
 
         m_NonInvitableText.gameObject.SetActive(false);
         m_NonInvitableText.text = AY_Localization.GetText("NonInvitableFriends");
@@ -45,10 +45,10 @@ public class InviteDialog : AY_DialogView
         AllInvitePrefabs.Clear();
         AY_ViewManager.main.SetEnable();
         AY_ViewManager.SetLoadingHud(false, 8.0f);
-        FBFriend[] getFriends = Linq.ToArray<FBFriend>(AY_Facebook.fbInvitableFriends.Values);
+        FBFriend[] friends = AY_Facebook.fbInvitableFriends.Values.ToArray();
         if(GameApp.player._non_invitable_friends_test)
-            getFriends = new FBFriend[0];
-        if (getFriends.Length < 1)
+            friends = new FBFriend[0];
+        if (friends.Length < 1)
         {
             m_NonInvitableText.gameObject.SetActive(true);
         }
@@ -56,15 +56,15 @@ public class InviteDialog : AY_DialogView
         {
             m_NonInvitableText.gameObject.SetActive(false);
         }
-        U_InvitePrefab func = null;
-        for (int i = 0, count = getFriends.Length; i < count; i++)
+        U_InvitePrefab inviteRow = null;
+        for (int i = 0, count = friends.Length; i < count; i++)
         {
-            func = Instantiate<GameObject>(InvitePrefab).GetComponent<U_InvitePrefab>();
-            U_InvitePrefab.Init(func);
-            func.transform.SetParent(InvitePool, true);
-            func.transform.localScale = Vector3.one;
-            U_InvitePrefab.Update(func, getFriends[i]);
-            AllInvitePrefabs.Add(func);
+            inviteRow = Instantiate<GameObject>(InvitePrefab).GetComponent<U_InvitePrefab>();
+            U_InvitePrefab.Init(inviteRow);
+            inviteRow.transform.SetParent(InvitePool, true);
+            inviteRow.transform.localScale = Vector3.one;
+            U_InvitePrefab.Update(inviteRow, friends[i]);
+            AllInvitePrefabs.Add(inviteRow);
         }
         InvitePool.anchoredPosition = new Vector2(InvitePool.sizeDelta.x, 0f);
         SetDoInviteBtn();
@@ -101,7 +101,6 @@ public class InviteDialog : AY_DialogView
         Invite();
     }
 
-    private static Action<bool> hw;
     private void Invite()
     {
         AY_ViewManager.main.SetDisable();

@@ -23,10 +23,10 @@ public class LevelItemView : SYVORIX.AY_GridView.AY_GridItemViewBase {
     [SerializeField]
     private bool m_PlayThumbnailAnim;
 
-    private void CreateThumbailCallback(Sprite sprite) {
+    private void CreateThumbnailCallback(Sprite sprite) {
         if (m_ThumbnailImage != null) {
             m_ThumbnailImage.sprite = sprite;
-            m_ThumbnailImage.color = new Color(1,1,1, 1);
+            m_ThumbnailImage.color = Color.white;
 
             if (m_PlayThumbnailAnim) {
                 m_ThumbnailImage.transform.localScale = new Vector2(0.3f, 0.3f);
@@ -54,7 +54,7 @@ public class LevelItemView : SYVORIX.AY_GridView.AY_GridItemViewBase {
 
         //更新关卡缩略图。
         if (m_ThumbnailImage != null) {
-            LevelThumbnailCreater.instance.FetchThumbnail(levelInfo.queue, levelInfo.mapSize, true, CreateThumbailCallback);
+            LevelThumbnailCreater.instance.FetchThumbnail(levelInfo.queue, levelInfo.mapSize, true, CreateThumbnailCallback);
         }
 
         m_CaptionText.text = item.caption;

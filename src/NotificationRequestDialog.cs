@@ -14,14 +14,14 @@ public class NotificationRequestDialog : AY_DialogView
     {
         base.OnLoad(args);
 
-        int waitShareHintCount = AY_Data.GetInt("appparams", "nt_gift_hint", ParamsUtils.GetDefault<int>("nt_gift_hint"));
-        if (waitShareHintCount <= 1)
+        int giftHintCount = AY_Data.GetInt("appparams", "nt_gift_hint", ParamsUtils.GetDefault<int>("nt_gift_hint"));
+        if (giftHintCount <= 1)
         {
-            m_InfoText.text = string.Format(AY_Localization.GetText("NotificationRequest_Single"), waitShareHintCount);
+            m_InfoText.text = string.Format(AY_Localization.GetText("NotificationRequest_Single"), giftHintCount);
         }
         else
         {
-            m_InfoText.text = string.Format(AY_Localization.GetText("NotificationRequest_Plural"), waitShareHintCount);
+            m_InfoText.text = string.Format(AY_Localization.GetText("NotificationRequest_Plural"), giftHintCount);
         }
     }
 
@@ -33,8 +33,8 @@ public class NotificationRequestDialog : AY_DialogView
         {
             AY_Data.SetBool("eventrecorder", "NotificationRequestPop", true);
             AY_Notification.RegisterLocal();
-            int waitShareHintCount = AY_Data.GetInt("appparams", "nt_gift_hint", ParamsUtils.GetDefault<int>("nt_gift_hint"));
-            HintMgr.IncreaseHint(waitShareHintCount, 3, waitShareHintCount + "_0", 1f);
+            int giftHintCount = AY_Data.GetInt("appparams", "nt_gift_hint", ParamsUtils.GetDefault<int>("nt_gift_hint"));
+            HintMgr.IncreaseHint(giftHintCount, 3, giftHintCount + "_0", 1f);
         });
     }
 }

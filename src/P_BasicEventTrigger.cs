@@ -41,9 +41,9 @@ IPointerClickHandler, IPointerDownHandler, IPointerEnterHandler, IPointerExitHan
 
     private void Execute(P_EventType id) {
         for (int i = 0, imax = delegates.Count; i < imax; ++i) {
-            EventEntrance callbck = delegates[i];
-            if (callbck.TypeID == id && callbck.Callback != null) {
-                callbck.Callback();
+            EventEntrance entry = delegates[i];
+            if (entry.TypeID == id && entry.Callback != null) {
+                entry.Callback();
             }
         }
     }

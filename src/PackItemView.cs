@@ -41,7 +41,7 @@ public class PackItemView : SYVORIX.AY_GridView.AY_GridItemViewBase {
                     child.gameObject.SetActive(false);
                 }
             }
-            GameObject lastItem = GameObject.Instantiate(m_lastItemPrefab) as GameObject;
+            GameObject lastItem = GameObject.Instantiate(m_lastItemPrefab);
             lastItem.name = "ComingSoon";
             lastItem.SetParentAndAlign(trans.gameObject);
             lastItem.transform.SetSiblingIndex(0);

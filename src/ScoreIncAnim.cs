@@ -35,7 +35,7 @@ public class ScoreIncAnim : MonoBehaviour, IAY_AnimClip
         int selectedMainLevel = GameApp.player.SelectedMainLevel;
         levelCount = GameApp.levelMgr.packs[selectedMainLevel - 1].levelCount;
         m_FillAmountFrom = ((selectedLevel - 2) % levelCount) * (1f / levelCount);
-        m_RingFront.transform.GetComponent<Image>().fillAmount = m_FillAmountFrom;
+        m_RingFront.GetComponent<Image>().fillAmount = m_FillAmountFrom;
         if (winDlg != null && !winDlg.winInfo.IsNewLevel)
         {
             m_RingFront.SetActive(false);
@@ -45,8 +45,7 @@ public class ScoreIncAnim : MonoBehaviour, IAY_AnimClip
 
     private void OnScoreIncUpdate(float value)
     {
-        var fillamount = m_FillAmountFrom + value;
-        m_RingFront.transform.GetComponent<Image>().fillAmount = fillamount;
+        m_RingFront.GetComponent<Image>().fillAmount = m_FillAmountFrom + value;
     }
 
     public void Play(string animName)

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Serialization.Formatters;
 using RalbeVex.Public;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +7,7 @@ public class TestDateNotification: MonoBehaviour {
     public bool ifShow;
     public int[] time1info;
     public int[] time2info;
-    private string[] notifacationMessages = {
+    private string[] notificationMessages = {
         "A word exercise a day, keeps the troubles away!", 
         "Daily Exercise time! Are you ready to take the challenge today?", 
         "It's time to train your brain! Complete the Daily Exercise and get 1 hint now!", 
@@ -46,7 +45,7 @@ public class TestDateNotification: MonoBehaviour {
          string title = "Word Smart";
          string subTitle = "Word Smart";
          string body =
-             notifacationMessages[UnityEngine.Random.Range(0, notifacationMessages.Length)];
+             notificationMessages[UnityEngine.Random.Range(0, notificationMessages.Length)];
          int hour = 20;
          int minute = 0;
          bool hasSound = false;
@@ -56,7 +55,7 @@ public class TestDateNotification: MonoBehaviour {
          
          
          Debug.Log(DateTime.Now.Hour);
-         if (DateTime.Now.Hour < 20)
+         if (DateTime.Now.Hour < hour)
          {
              AY_Notification.AddNotification(title, body, subTitle, body, nowDailyLevel, 0, hour, minute, hasSound,
                  string.Empty);
@@ -64,7 +63,7 @@ public class TestDateNotification: MonoBehaviour {
 
           for (int i = nowDailyLevel+1; i < 350; i++)
           {
-              body = notifacationMessages[UnityEngine.Random.Range(0, notifacationMessages.Length)];
+              body = notificationMessages[UnityEngine.Random.Range(0, notificationMessages.Length)];
               AY_Notification.AddNotification(title, body, subTitle, body, i, i-nowDailyLevel, hour, minute, hasSound,string.Empty);
           }
      }

@@ -9,14 +9,14 @@ public class TestIEnumerator : MonoBehaviour
     private IEnumerator routine, routine2;
     TestOtherIEnumerator Other;
 
-    IEnumerator fuck()
+    IEnumerator LogAfterASecond()
     {
         int current = count++;
         yield return new WaitForSeconds(1);
         Debug.Log("this is IEnumerator : " + current);
     }
     
-    IEnumerator fuck2(int a)
+    IEnumerator LogIntAfterASecond(int a)
     { 
         yield return new WaitForSeconds(1);
         Debug.Log("this is int IEnumerator : " +a);
@@ -33,7 +33,7 @@ public class TestIEnumerator : MonoBehaviour
         {
             if (GUILayout.Button("StartCoroutine"))
             {
-                StartCoroutine(routine = fuck());
+                StartCoroutine(routine = LogAfterASecond());
             }
             
             if (GUILayout.Button("StopCoroutine"))
@@ -48,13 +48,13 @@ public class TestIEnumerator : MonoBehaviour
             
             if (GUILayout.Button("StartCoroutine2"))
             {
-                StartCoroutine(routine2 = fuck2(2));
+                StartCoroutine(routine2 = LogIntAfterASecond(2));
             }
             
             
             if (GUILayout.Button("StopCoroutine2Error"))
             {
-                StopCoroutine(fuck2(1));
+                StopCoroutine(LogIntAfterASecond(1));
             }
             
             if (GUILayout.Button("StopCoroutine2Right"))
@@ -64,18 +64,18 @@ public class TestIEnumerator : MonoBehaviour
             
             if (GUILayout.Button("StartCoroutine and StopAllCoroutines"))
             {
-                StartCoroutine(fuck());
+                StartCoroutine(LogAfterASecond());
                 StopAllCoroutines();
             }
             
             if (GUILayout.Button("StartOtherCoroutine"))
             {
-                StartCoroutine(Other.fuck());
+                StartCoroutine(Other.LogAfterASecond());
             }
             
             if (GUILayout.Button("StartOtherCoroutine and StopAllCoroutines"))
             {
-                StartCoroutine(Other.fuck());
+                StartCoroutine(Other.LogAfterASecond());
                 StopAllCoroutines();
             }
         }
@@ -88,7 +88,7 @@ public class TestOtherIEnumerator
 { 
     private int count;
     
-    public IEnumerator fuck()
+    public IEnumerator LogAfterASecond()
     {
         int current = count++;
         yield return new WaitForSeconds(1);

@@ -25,7 +25,7 @@ public class U_InviteToggle : U_MonoSelectItem {
     }
 
     public static void OnChangeInvitePrefabToggle() {
-        AY_ViewManager.main.Dispatch("SetDoInviteBtn");
+        AY_ViewManager.main.Dispatch(GameEventType.DoInviteBtnUpdate);
     }
 
 }

@@ -27,9 +27,9 @@ public class U_LBPrefab : MonoBehaviour {
     public static void SetInfo(U_LBPrefab temp, FBFriend friend) {
         temp.aFriend = friend;
         int.TryParse(friend.property["Level"], out temp.level);
-        int temScore = 0;
-        GameApp.levelMgr.ScoreGetByLevel(temp.level, out temScore);
-        temp.info.text = AY_Localization.GetText("LeaderBoardScore") + temScore.ToString();
+        int score = 0;
+        GameApp.levelMgr.ScoreGetByLevel(temp.level, out score);
+        temp.info.text = AY_Localization.GetText("LeaderBoardScore") + score.ToString();
 
     }
 
