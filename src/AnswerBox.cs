@@ -61,8 +61,8 @@ public class AnswerBox : MonoBehaviour
     public void SetCurrState(State s, bool useTransition)
     {
         currState = s;
-        bool box = !data.IsInactive() && !data.IsEmpty();
-        m_Background.enabled = box;
+        bool hasBox = !data.IsInactive() && !data.IsEmpty();
+        m_Background.enabled = hasBox;
         m_Text.text = (s != State.Normal || data.IsInactive()) ? data.value.ToString() : string.Empty;
         if (s == State.Hinted)
         {
@@ -77,7 +77,7 @@ public class AnswerBox : MonoBehaviour
         else
         {
             m_Background.sprite = style.currSegment.borderSprite;
-            m_Text.color = box ? style.textColor : style.inactiveTextColor;
+            m_Text.color = hasBox ? style.textColor : style.inactiveTextColor;
         }
     }
 

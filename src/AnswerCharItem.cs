@@ -9,10 +9,6 @@ public class AnswerCharItem
     public bool revealed;
     public bool hinted;
 
-    public AnswerCharItem()
-    {
-    }
-
     // True for punctuation, which is shown but never played.
     public bool IsInactive()
     {

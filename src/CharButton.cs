@@ -140,24 +140,24 @@ public class CharButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandl
         }
     }
 
-    public void PlayAnim(string name, float duration, AnimationCurve curve = null)
+    public void PlayAnim(string animName, float duration, AnimationCurve curve = null)
     {
         object ease = curve != null ? (object)curve : iTween.EaseType.linear;
-        if (name == "enter" || name == "exit")
+        if (animName == "enter" || animName == "exit")
         {
-            float to = name == "enter" ? 1f : 0f;
+            float to = animName == "enter" ? 1f : 0f;
             iTween.ScaleTo(animArea, iTween.Hash("x", to, "y", to, "time", duration, "easetype", ease));
         }
-        else if (name == "fadeOut")
+        else if (animName == "fadeOut")
         {
             iTween.UGUIFadeTo(gameObject, iTween.Hash("alpha", 0f, "time", duration, "easetype", ease));
         }
     }
 
     // Puts the cell in the first frame of an animation.
-    public void PrepareAnim(string name)
+    public void PrepareAnim(string animName)
     {
-        if (name == "enter")
+        if (animName == "enter")
         {
             animArea.transform.localScale = Vector3.zero;
         }

@@ -16,10 +16,6 @@ public class LevelMgr
     private DateTime dailyStart;
     private int[] scores;
 
-    public LevelMgr()
-    {
-    }
-
     // Number of today's daily level: whole days since the daily start, plus one.
     public int CurrentDailyLevel
     {

@@ -132,7 +132,7 @@ public class PlayGroundScreen : AY_ScreenView
         if (mode == GameMode.Daily)
         {
             Player.LevelWinInfo daily = player.HandleDailyLevelWin(player.SelectedDailyLevel, m_Core.mapSize, tries);
-            OnDialogClose("FinishDailyDialog", daily, (int detail) =>
+            PopupDialogThen("FinishDailyDialog", daily, (int detail) =>
             {
                 if (detail == 9)
                 {
@@ -147,7 +147,7 @@ public class PlayGroundScreen : AY_ScreenView
         else if (mode == GameMode.Fetched)
         {
             Player.LevelWinInfo fetched = player.HandleFetchedLevelWin(m_Core.mapSize, tries);
-            OnDialogClose("FinishCreatePuzzleDialog", fetched, (int detail) =>
+            PopupDialogThen("FinishCreatePuzzleDialog", fetched, (int detail) =>
             {
                 if (detail == 1)
                 {
@@ -172,12 +172,12 @@ public class PlayGroundScreen : AY_ScreenView
             }
             else
             {
-                OnDialogClose("WinSubLevelDialog", winInfo, (int detail) => NextLevel());
+                PopupDialogThen("WinSubLevelDialog", winInfo, (int detail) => NextLevel());
             }
         }
     }
 
-    private void OnDialogClose(string dialog, object args, UnityAction<int> onClose)
+    private void PopupDialogThen(string dialog, object args, UnityAction<int> onClose)
     {
         viewManager.PopupDialogByDef(dialog, args);
         viewManager.GetDialog(dialog).onClose.AddListener(onClose);
@@ -233,7 +233,7 @@ public class PlayGroundScreen : AY_ScreenView
 
     private void OutOfHints()
     {
-        OnDialogClose("OutOfHintDialog", null, (int detail) =>
+        PopupDialogThen("OutOfHintDialog", null, (int detail) =>
         {
             if (detail == 1)
             {
@@ -244,7 +244,7 @@ public class PlayGroundScreen : AY_ScreenView
 
     private void OnBtnSolutionClick()
     {
-        OnDialogClose("SolutionDialog", null, (int detail) =>
+        PopupDialogThen("SolutionDialog", null, (int detail) =>
         {
             if (detail != 1)
             {

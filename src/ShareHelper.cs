@@ -14,12 +14,12 @@ public static class ShareHelper
     }
 
     // Callback gets (success, hasReward).
-    public static void Share(Platform p, bool withReward, Action<bool, bool> callback)
+    public static void Share(Platform platform, bool withReward, Action<bool, bool> callback)
     {
         string text = AY_Localization.GetText("ShareText");
         Action<bool> done = (bool success) =>
         {
-            string key = p == Platform.Twitter ? "TwitterShare" : "FBShare";
+            string key = platform == Platform.Twitter ? "TwitterShare" : "FBShare";
             bool hasReward = success && withReward && !AY_Data.GetBool("apprecorder", key);
             if (hasReward)
             {
@@ -27,7 +27,7 @@ public static class ShareHelper
             }
             callback(success, hasReward);
         };
-        if (p == Platform.Twitter)
+        if (platform == Platform.Twitter)
         {
             Application.OpenURL("https://twitter.com/intent/tweet?text=" + Uri.EscapeDataString(text));
             done(true);

@@ -194,8 +194,7 @@ namespace SYVORIX.UIFrame
 
         public void PopupDialogByDef(string name, object args = null)
         {
-            AY_DialogView open = GetDialog(name);
-            if (open == null)
+            if (GetDialog(name) == null)
             {
                 Open(name, 1, args, AY_EffectType.Default);
             }

@@ -12,7 +12,6 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         internal static Object Load(string path, Type type)
         {

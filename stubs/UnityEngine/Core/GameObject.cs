@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool live;
         internal bool active = true;
 
-        public GameObject() : this("New Game Object", true)
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }

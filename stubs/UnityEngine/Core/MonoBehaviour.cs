@@ -8,12 +8,11 @@ namespace UnityEngine
     {
         // Runs the routine up to its first yield now; the rest follows frame by frame.
         public Coroutine StartCoroutine(IEnumerator routine) => Scheduler.Start(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartByName(methodName, false, null);
-        public Coroutine StartCoroutine(string methodName, object value) => StartByName(methodName, true, value);
+        public Coroutine StartCoroutine(string methodName) => StartByName(methodName);
 
-        private Coroutine StartByName(string methodName, bool hasArg, object value)
+        private Coroutine StartByName(string methodName)
         {
-            if (Reflect.CallByName(this, methodName, hasArg, value) is IEnumerator routine)
+            if (Reflect.CallByName(this, methodName, false, null) is IEnumerator routine)
             {
                 return Scheduler.Start(this, routine, methodName);
             }
@@ -32,7 +31,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Scheduler.AddTimer(this, methodName, null, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddTimer(this, methodName, null, time, repeatRate);
-        public void CancelInvoke() => Scheduler.CancelTimers(this, null);
         public void CancelInvoke(string methodName) => Scheduler.CancelTimers(this, methodName);
 
         public static void print(object message) => Debug.Log(message);

@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false);
         public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Cloner.Instantiate(original, parent, worldPositionStays);
 
         // Destroys at the end of the frame (after t seconds when given).

@@ -97,7 +97,6 @@ namespace UnityEngine
 
         internal static void CancelTimers(MonoBehaviour owner, string method) => timers.RemoveAll(t => t.owner == (object)owner && (method == null || t.method == method));
 
-
         // Timer phase: due Invoke calls run; due timed destroys are queued for the end of the frame.
         internal static void RunTimers()
         {

@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
             set => s_Current = value;
         }
 
-
         public void SetSelectedGameObject(GameObject selected) => this.selected = selected;
 
         protected override void OnEnable()

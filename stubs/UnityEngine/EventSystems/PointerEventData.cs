@@ -5,7 +5,6 @@ namespace UnityEngine.EventSystems
     {
         public GameObject pointerPress;
         public GameObject pointerEnter;
-        public Vector2 position;
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {

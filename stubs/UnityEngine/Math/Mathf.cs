@@ -23,7 +23,5 @@ namespace UnityEngine
         public static int Clamp(int value, int min, int max) => Math.Min(Math.Max(value, min), max);
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-
-        // Equal within a small relative epsilon.
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles { get; set; }
 
-
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
 
         public override string ToString() => "Euler" + eulerAngles;

@@ -24,6 +24,5 @@ namespace UnityEngine
 
         // No browser here: prints "[OpenURL] url".
         public static void OpenURL(string url) => Engine.Write("[OpenURL] " + url);
-
     }
 }
