@@ -39,7 +39,7 @@ public class EffectTests
     }
 
     [Fact]
-    public void SpinnerTurnsAndAnimClipsPlayTheViewsNames()
+    public void SpinnerTurnsAndTheDialogsAnimClipsPlayOnEnterAndExit()
     {
         TestWorld.Boot();
         AY_ViewManager.SetLoadingHud(true);
@@ -50,7 +50,7 @@ public class EffectTests
         AY_ViewManager.main.PopupDialogByDef("SolutionDialog");
         RectTransform panel = TestWorld.Find("Panel").transform as RectTransform;
         Vector2 size = panel.sizeDelta;
-        Engine.Tick(1f / 30);
+        Engine.Tick(Engine.FrameTime);
         Assert.Equal(1f, panel.sizeDelta.y, 1);
         Engine.Run(1.2f);
         Assert.Equal(size, panel.sizeDelta);

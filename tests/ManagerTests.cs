@@ -45,7 +45,7 @@ public class ManagerTests
         Assert.False(levels.IsLastLevelOfPack(5));
         Assert.Equal("Colors and Food", levels.GetMainLevelTitle(2));
 
-        // A level's score counts the letters on the boards up to it: "GOIH", then "TCGA-O--D".
+        // A level's score counts the letters on the boards up to it: "GHOI", then "TACGD-O--".
         int from, to, past, last;
         levels.ScoreGetByLevel(1, 2, out from, out to);
         Assert.Equal(new[] { 4, 10 }, new[] { from, to });
@@ -167,7 +167,7 @@ public class ManagerTests
         Assert.True(GameCheat.ExecuteCheatCode("onekey_test", true));
         Assert.True(player._onekey_test);
         Assert.False(GameCheat.ExecuteCheatCode("nosuchcode", true));
-        Engine.Tick(1f / 30);
+        Engine.Tick(Engine.FrameTime);
         Assert.Equal("Unknown code nosuchcode", TestWorld.Find("Message").GetComponent<UnityEngine.UI.Text>().text);
     }
 
@@ -220,12 +220,12 @@ public class ManagerTests
         Assert.False(RateHelper.RequireShowQuestionnaire(0));
 
         bool rewarded = false;
-        ShareHelper.Share(ShareHelper.Platform.Twitter, true, (ok, reward2) => rewarded = reward2);
+        ShareHelper.Share(ShareHelper.Platform.Twitter, true, (ok, gotReward) => rewarded = gotReward);
         Assert.True(rewarded);
-        ShareHelper.Share(ShareHelper.Platform.Twitter, true, (ok, reward2) => rewarded = reward2);
+        ShareHelper.Share(ShareHelper.Platform.Twitter, true, (ok, gotReward) => rewarded = gotReward);
         Assert.False(rewarded);
         AY_Facebook.Connect(ok => { });
-        ShareHelper.Share(ShareHelper.Platform.Facebook, true, (ok, reward2) => rewarded = reward2);
+        ShareHelper.Share(ShareHelper.Platform.Facebook, true, (ok, gotReward) => rewarded = gotReward);
         Assert.True(rewarded);
     }
 

@@ -26,7 +26,7 @@ public class MenuTests
 
     static string Top
     {
-        get { return ((AY_View)AY_ViewManager.main.GetCurrScreenOrDialog()).viewName; }
+        get { return AY_ViewManager.main.GetCurrScreenOrDialog().viewName; }
     }
 
     // The current screen, under any dialog (PlayGroundScreen may open SizeMentionDialog).

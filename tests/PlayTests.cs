@@ -64,7 +64,7 @@ public class PlayTests
 
     static string Top()
     {
-        return ((AY_View)AY_ViewManager.main.GetCurrScreenOrDialog()).viewName;
+        return AY_ViewManager.main.GetCurrScreenOrDialog().viewName;
     }
 
     [Fact]

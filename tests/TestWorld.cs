@@ -37,7 +37,7 @@ public static class TestWorld
         eventSystem.AddComponent<AY_TouchModule>();
         new GameObject("UIRoot").AddComponent<AY_ViewManager>().startScreen = startScreen;
         GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
-        Engine.Tick(1f / 30);
+        Engine.Tick(Engine.FrameTime);
         return app;
     }
 

@@ -71,10 +71,10 @@ public class ViewFrameworkTests
         manager.PopupDialogByDef("OutOfHintDialog");
         manager.PopupDialogByDef("ShopFailedDialog", "hint_2");
         manager.PopupDialogByDef("OutOfHintDialog");
-        Assert.Equal("ShopFailedDialog", ((AY_View)manager.GetCurrScreenOrDialog()).viewName);
+        Assert.Equal("ShopFailedDialog", manager.GetCurrScreenOrDialog().viewName);
 
         manager.CloseCurrDialog(AY_EffectType.None);
-        Assert.Equal("OutOfHintDialog", ((AY_View)manager.GetCurrScreenOrDialog()).viewName);
+        Assert.Equal("OutOfHintDialog", manager.GetCurrScreenOrDialog().viewName);
         Assert.Null(manager.GetDialog("ShopFailedDialog"));
         manager.CloseDialog("OutOfHintDialog");
         Assert.Null(manager.GetCurrScreenOrDialog());
@@ -165,7 +165,7 @@ public class ViewFrameworkTests
         TestWorld.NewDataFolder();
         GameObject zoom = new GameObject("Zoom");
         zoom.AddComponent<FromZoomInEffect>();
-        Engine.Tick(1f / 30);
+        Engine.Tick(Engine.FrameTime);
         Assert.Equal(2.5f, zoom.transform.localScale.x, 1);
         Engine.Run(0.5f);
         Assert.Equal(1f, zoom.transform.localScale.x, 3);

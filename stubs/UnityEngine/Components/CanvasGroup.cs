@@ -12,7 +12,7 @@ namespace UnityEngine
         // stopping after a group that ignores its parents.
         internal static bool AllowUp(GameObject go, bool raycasts)
         {
-            for (Transform t = go.rect; t != null; t = t.parentT)
+            for (Transform t = go.rectTransform; t != null; t = t.parentT)
             {
                 bool stop = false;
                 foreach (Component c in t.owner.components)

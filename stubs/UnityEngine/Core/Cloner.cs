@@ -31,11 +31,11 @@ namespace UnityEngine
             // Unparented (or keeping world position) the clone sits where the original is in the world.
             if (parent == null || worldPositionStays)
             {
-                clone.rect.localPosition = source.rect.position;
+                clone.rectTransform.localPosition = source.rectTransform.position;
             }
             if (parent != null)
             {
-                clone.rect.SetParent(parent, worldPositionStays);
+                clone.rectTransform.SetParent(parent, worldPositionStays);
             }
             Scene.GoLive(clone);
             return map[original];
@@ -46,19 +46,19 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(source.name, false) { active = source.active };
             map[source] = go;
-            map[source.rect] = go.rect;
+            map[source.rectTransform] = go.rectTransform;
             foreach (Component c in source.components.FindAll(c => !(c is Transform)))
             {
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-                n.owner = go;
-                go.components.Add(n);
-                map[c] = n;
+                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                copy.owner = go;
+                go.components.Add(copy);
+                map[c] = copy;
             }
-            foreach (Transform child in source.rect.children)
+            foreach (Transform child in source.rectTransform.children)
             {
-                Transform t = Build(child.owner, map).rect;
-                t.parentT = go.rect;
-                go.rect.children.Add(t);
+                Transform t = Build(child.owner, map).rectTransform;
+                t.parentT = go.rectTransform;
+                go.rectTransform.children.Add(t);
             }
             return go;
         }

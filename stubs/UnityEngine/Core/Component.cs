@@ -10,7 +10,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject owner;
 
         public GameObject gameObject => owner;
-        public Transform transform => owner?.rect;
+        public Transform transform => owner?.rectTransform;
 
         internal override string GetName() => owner == null ? base.GetName() : owner.name;
 

@@ -10,7 +10,7 @@ namespace UnityEngine
         // What the coroutine waits for before its next step.
         internal enum Wait { Frame, Seconds, EndOfFrame, Other }
 
-        internal MonoBehaviour owner;
+        internal MonoBehaviour behaviour;
         internal IEnumerator routine;
         internal string method;
         internal Wait wait;

@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal readonly RectTransform rect = new RectTransform();
+        internal readonly RectTransform rectTransform = new RectTransform();
         internal bool live;
         internal bool active = true;
 
@@ -29,15 +29,15 @@ namespace UnityEngine
         internal GameObject(string name, bool live)
         {
             objectName = name ?? "";
-            rect.owner = this;
-            components.Add(rect);
+            rectTransform.owner = this;
+            components.Add(rectTransform);
             if (live)
             {
                 Scene.Register(this);
             }
         }
 
-        public Transform transform => rect;
+        public Transform transform => rectTransform;
         public GameObject gameObject => this;
         public bool activeSelf => active;
 
@@ -45,7 +45,7 @@ namespace UnityEngine
         {
             get
             {
-                Transform t = rect;
+                Transform t = rectTransform;
                 while (t != null && t.owner.active)
                 {
                     t = t.parentT;
@@ -67,7 +67,7 @@ namespace UnityEngine
         {
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
-                return rect;
+                return rectTransform;
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;
@@ -94,13 +94,13 @@ namespace UnityEngine
             ? Below(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray() : new T[0];
 
         private IEnumerable<GameObject> Below(bool includeInactive) =>
-            new[] { this }.Concat(rect.children.Where(c => includeInactive || c.owner.active).SelectMany(c => c.owner.Below(includeInactive)));
+            new[] { this }.Concat(rectTransform.children.Where(c => includeInactive || c.owner.active).SelectMany(c => c.owner.Below(includeInactive)));
 
         // Self first, then up the parents.
         public T GetComponentInParent<T>()
         {
             T found = GetComponent<T>();
-            return found != null || rect.parentT == null ? found : rect.parentT.owner.GetComponentInParent<T>();
+            return found != null || rectTransform.parentT == null ? found : rectTransform.parentT.owner.GetComponentInParent<T>();
         }
 
         public void SendMessage(string methodName) => Reflect.SendMessage(this, methodName, false, null);

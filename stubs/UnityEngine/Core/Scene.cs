@@ -16,7 +16,7 @@ namespace UnityEngine
         private static void Walk(GameObject go, Action<GameObject> visit)
         {
             visit(go);
-            Array.ForEach(go.rect.children.ToArray(), c => Walk(c.owner, visit));
+            Array.ForEach(go.rectTransform.children.ToArray(), c => Walk(c.owner, visit));
         }
 
         private static void ForScripts(GameObject root, Action<MonoBehaviour> action) => Walk(root, go => go.components.OfType<MonoBehaviour>().ToList().ForEach(action));
@@ -129,8 +129,8 @@ namespace UnityEngine
             {
                 ForScripts(go, mb => Sync(mb, true));
                 ForScripts(go, SendDestroy);
-                go.rect.parentT?.children.Remove(go.rect);
-                go.rect.parentT = null;
+                go.rectTransform.parentT?.children.Remove(go.rectTransform);
+                go.rectTransform.parentT = null;
                 Walk(go, o =>
                 {
                     objects.Remove(o);

@@ -10,7 +10,7 @@ namespace UnityEngine
         // An Invoke/InvokeRepeating call (repeat < 0: once), or a Destroy(obj, t) when target is set.
         private sealed class Timer
         {
-            internal MonoBehaviour owner;
+            internal MonoBehaviour behaviour;
             internal string method;
             internal Object target;
             internal double next;
@@ -21,14 +21,14 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Timer> timers = new List<Timer>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine Start(MonoBehaviour behaviour, IEnumerator routine, string method)
         {
-            if (routine == null || !owner.owner.live || owner.destroyed || !owner.owner.activeInHierarchy)
+            if (routine == null || !behaviour.owner.live || behaviour.destroyed || !behaviour.owner.activeInHierarchy)
             {
-                Debug.LogWarning("Coroutine couldn't be started: no routine, or the game object '" + owner.name + "' is inactive!");
+                Debug.LogWarning("Coroutine couldn't be started: no routine, or the game object '" + behaviour.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = owner, routine = routine, method = method };
+            Coroutine co = new Coroutine { behaviour = behaviour, routine = routine, method = method };
             coroutines.Add(co);
             Step(co);
             return co;
@@ -38,7 +38,7 @@ namespace UnityEngine
         private static void Step(Coroutine co)
         {
             bool more = false;
-            if (!co.done && !co.owner.destroyed && co.owner.owner.activeInHierarchy)
+            if (!co.done && !co.behaviour.destroyed && co.behaviour.owner.activeInHierarchy)
             {
                 try
                 {
@@ -56,7 +56,7 @@ namespace UnityEngine
                 return;
             }
             object current = co.routine.Current;
-            Coroutine inner = current is IEnumerator nested ? Start(co.owner, nested, null) : current as Coroutine;
+            Coroutine inner = current is IEnumerator nested ? Start(co.behaviour, nested, null) : current as Coroutine;
             co.yieldFrame = Time.frame;
             co.wait = current is WaitForSeconds ? Coroutine.Wait.Seconds : current is WaitForEndOfFrame ? Coroutine.Wait.EndOfFrame
                 : inner != null && !inner.done ? Coroutine.Wait.Other : Coroutine.Wait.Frame;
@@ -73,7 +73,7 @@ namespace UnityEngine
             coroutines.Remove(co);
         }
 
-        internal static void StopWhere(MonoBehaviour owner, Predicate<Coroutine> match) => coroutines.FindAll(c => c.owner == (object)owner && match(c)).ForEach(Stop);
+        internal static void StopWhere(MonoBehaviour behaviour, Predicate<Coroutine> match) => coroutines.FindAll(c => c.behaviour == (object)behaviour && match(c)).ForEach(Stop);
 
         // Frame phase: resumes yields of null and of WaitForSeconds that are due (not ones made this frame).
         internal static void RunCoroutines() => Resume(co => Time.frame > co.yieldFrame
@@ -90,12 +90,12 @@ namespace UnityEngine
             }
         });
 
-        internal static void AddTimer(MonoBehaviour owner, string method, Object target, float delay, float repeat)
+        internal static void AddTimer(MonoBehaviour behaviour, string method, Object target, float delay, float repeat)
         {
-            timers.Add(new Timer { owner = owner, method = method, target = target, next = Time.now + delay, repeat = repeat });
+            timers.Add(new Timer { behaviour = behaviour, method = method, target = target, next = Time.now + delay, repeat = repeat });
         }
 
-        internal static void CancelTimers(MonoBehaviour owner, string method) => timers.RemoveAll(t => t.owner == (object)owner && (method == null || t.method == method));
+        internal static void CancelTimers(MonoBehaviour behaviour, string method) => timers.RemoveAll(t => t.behaviour == (object)behaviour && (method == null || t.method == method));
 
         // Timer phase: due Invoke calls run; due timed destroys are queued for the end of the frame.
         internal static void RunTimers()
@@ -106,28 +106,28 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (t.repeat < 0f || t.owner == null)
+                if (t.repeat < 0f || t.behaviour == null)
                 {
                     timers.Remove(t);
                 }
                 t.next = Math.Max(t.next + t.repeat, Time.now + Epsilon * 2);
-                if (t.owner == null)
+                if (t.behaviour == null)
                 {
                     Scene.Destroy(t.target, 0f);
                 }
-                else if (Reflect.CallByName(t.owner, t.method, false, null) == Reflect.Missing)
+                else if (Reflect.CallByName(t.behaviour, t.method, false, null) == Reflect.Missing)
                 {
-                    Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
+                    Debug.LogError("Trying to Invoke method: " + t.behaviour.GetType().Name + "." + t.method + " couldn't be called.");
                     timers.Remove(t);
                 }
             }
         }
 
         // Drops the coroutines and timers of a behaviour that goes away.
-        internal static void Forget(MonoBehaviour owner)
+        internal static void Forget(MonoBehaviour behaviour)
         {
-            StopWhere(owner, c => true);
-            CancelTimers(owner, null);
+            StopWhere(behaviour, c => true);
+            CancelTimers(behaviour, null);
         }
 
         internal static void Reset()

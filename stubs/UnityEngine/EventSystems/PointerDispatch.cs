@@ -16,7 +16,7 @@ namespace UnityEngine.EventSystems
         // The first object from go up its parents with an active handler of T.
         private static GameObject HandlerOf<T>(GameObject go)
         {
-            Transform t = go?.rect;
+            Transform t = go?.rectTransform;
             while (t != null && !t.owner.components.Exists(Handles<T>))
             {
                 t = t.parentT;

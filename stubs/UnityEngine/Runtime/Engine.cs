@@ -13,7 +13,7 @@ namespace UnityEngine
     // OnGUI buttons, the log, and a reset between runs.
     public static class Engine
     {
-        private const float Frame = 1f / 30f;
+        public const float FrameTime = 1f / 30f;
         internal static TouchScreenKeyboard keyboard;
         internal static List<string> guiDrawing = new List<string>();
         internal static string guiPress;
@@ -42,7 +42,7 @@ namespace UnityEngine
         public static TouchScreenKeyboard OpenKeyboard => keyboard != null && keyboard.active ? keyboard : null;
 
         // The live root objects in creation order.
-        public static IList<GameObject> Roots => Scene.objects.FindAll(g => g.rect.parentT == null);
+        public static IList<GameObject> Roots => Scene.objects.FindAll(g => g.rectTransform.parentT == null);
 
         internal static void Write(string line)
         {
@@ -119,9 +119,9 @@ namespace UnityEngine
         // Ticks at 1/30 s until the seconds have passed (at least one tick).
         public static void Run(float seconds)
         {
-            for (int i = Math.Max(1, (int)Math.Ceiling(seconds / Frame - 1e-4)); i > 0; i--)
+            for (int i = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-4)); i > 0; i--)
             {
-                Tick(Frame);
+                Tick(FrameTime);
             }
         }
 
@@ -148,22 +148,22 @@ namespace UnityEngine
         public static void Swipe(params GameObject[] path)
         {
             PointerDown(path[0]);
-            Tick(Frame);
+            Tick(FrameTime);
             for (int i = 1; i < path.Length; i++)
             {
                 PointerExit(path[i - 1]);
                 PointerEnter(path[i]);
-                Tick(Frame);
+                Tick(FrameTime);
             }
             PointerUp(path[path.Length - 1]);
-            Tick(Frame);
+            Tick(FrameTime);
         }
 
         // The back key: GetKeyDown(KeyCode.Escape) is true during the frame this runs.
         public static void Back()
         {
             Input.pendingEscape = true;
-            Tick(Frame);
+            Tick(FrameTime);
         }
 
         // Types into go's InputField (onValueChanged, then onEndEdit), else into the open keyboard; then a frame.
@@ -179,7 +179,7 @@ namespace UnityEngine
             {
                 OpenKeyboard.text = text;
             }
-            Tick(Frame);
+            Tick(FrameTime);
         }
 
         // The first active live object with that name, depth-first in child order.
@@ -194,7 +194,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            return go.name == name ? go : go.rect.children.Select(c => FindIn(c.owner, name)).FirstOrDefault(g => g != null);
+            return go.name == name ? go : go.rectTransform.children.Select(c => FindIn(c.owner, name)).FirstOrDefault(g => g != null);
         }
 
         // Presses the OnGUI button with that text during one frame; true if a button took it.
@@ -202,7 +202,7 @@ namespace UnityEngine
         {
             guiPress = text;
             guiPressed = false;
-            Tick(Frame);
+            Tick(FrameTime);
             guiPress = null;
             return guiPressed;
         }

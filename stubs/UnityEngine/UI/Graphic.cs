@@ -6,6 +6,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public RectTransform rectTransform => owner.rect;
+        public RectTransform rectTransform => owner.rectTransform;
     }
 }
