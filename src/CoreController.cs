@@ -389,12 +389,12 @@ public partial class CoreController : MonoBehaviour
 
     private AnsLayoutSegment GetAnsLayoutSegment(CharArrayType arrtype, Vector2 msize, int axis)
     {
-        var ansMaxer = GetAnswerLayout(arrtype);
-        var segment = GetParamSegment(ansMaxer.segments, msize, axis) as AnsLayoutSegment;
+        var anxMaxer = GetAnswerLayout(arrtype);
+        var segment = GetParamSegment(anxMaxer.segments, msize, axis) as AnsLayoutSegment;
 
         if (segment == null)
         {
-            segment = ansMaxer.segments[0];
+            segment = anxMaxer.segments[0];
         }
 
         return segment;
@@ -1298,10 +1298,10 @@ public partial class CoreController : MonoBehaviour
     private int CalcAnsboxMaxiCountInLine()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var ansMaxer = GetAnswerLayout(arrayType);
+        var anxMaxer = GetAnswerLayout(arrayType);
         var segment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
-        float lineWidth = ansMaxer.bounds.x - ansMaxer.padding.left - ansMaxer.padding.right;
+        float lineWidth = anxMaxer.bounds.x - anxMaxer.padding.left - anxMaxer.padding.right;
         return Mathf.FloorToInt((lineWidth + segment.spacing.x) / (segment.boxSize.x + segment.spacing.x));
     }
 
@@ -1314,7 +1314,7 @@ public partial class CoreController : MonoBehaviour
 
         var arrMaxer = GetArrayLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
-        var ansMaxer = GetAnswerLayout(arrayType);
+        var anxMaxer = GetAnswerLayout(arrayType);
 
         var aline = new GameObject("AnswerLine");
         var alineLayoutComp = aline.AddComponent<HorizontalLayoutGroup>();
@@ -1346,7 +1346,7 @@ public partial class CoreController : MonoBehaviour
                 var size = anxSegment.boxSize;
                 if(wordItems[j].IsInactive())
                 {
-                    size.x = size.x * ansMaxer.punctuationSize.x;
+                    size.x = size.x * anxMaxer.punctuationSize.x;
                 }
                 
                 if (j < wordItems.Count - 1)
@@ -1378,11 +1378,11 @@ public partial class CoreController : MonoBehaviour
                 var size = anxSegment.boxSize;
                 if(box.data.IsInactive()) // 如果最后一个box是标点符号，则需要计算标点的size的x
                 {
-                    size.x = size.x - ansMaxer.punctuationSize.x * size.x;
+                    size.x = size.x - anxMaxer.punctuationSize.x * size.x;
                 }
                 else
                 {
-                    size.x = size.x * ansMaxer.spaceCharSize.x;
+                    size.x = size.x * anxMaxer.spaceCharSize.x;
                 }
                 spacebox.Init(this, new AnswerCharItem(), anxSegment.boxSize, boxTheme);
                 aWidth += size.x + anxSegment.spacing.x * 2;
@@ -1399,7 +1399,7 @@ public partial class CoreController : MonoBehaviour
     private void GenerateAnswerBoxes()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var ansMaxer = GetAnswerLayout(arrayType);
+        var anxMaxer = GetAnswerLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
         var anWordLayoutComp = m_AnswerContainer.GetComponent<VerticalLayoutGroup>();
@@ -1407,7 +1407,7 @@ public partial class CoreController : MonoBehaviour
         anWordLayoutComp.enabled = true;
 
         // 生成所有行
-        var lines = ansMaxer.lineMap;
+        var lines = anxMaxer.lineMap;
         for (int i = 0; i < lines.Count; i++)
         {
             GenerateAnswerLine(lines[i]);
@@ -1539,12 +1539,12 @@ public partial class CoreController : MonoBehaviour
     public float GetAnswerLayoutHeight()
     {
         var arrMaxer = GetArrayLayout(arrayType);
-        var ansMaxer = GetAnswerLayout(arrayType);
+        var anxMaxer = GetAnswerLayout(arrayType);
         var anxSegment = GetAnsLayoutSegment(arrayType, realMapSize, arrMaxer.refAxis);
 
         float boxHeight = anxSegment.boxSize.y;
         float spacing = anxSegment.spacing.y;
-        return (spacing + boxHeight) * ansMaxer.lineMap.Count - spacing;//总的高度
+        return (spacing + boxHeight) * anxMaxer.lineMap.Count - spacing;//总的高度
     }
 
     private AnswerBox FindAnswerBox(AnswerCharItem data)
